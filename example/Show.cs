@@ -1,0 +1,111 @@
+// The host's `show`: the screen as text (active panels, visible texts, the board, the program grid).
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Show
+{
+    public static string Screen()
+    {
+        var sb = new StringBuilder();
+        sb.AppendLine($"scene {Engine.currentScene}  time {Time.time:F2}  speed {Time.timeScale}");
+        var canvas = Object.FindObjectsOfType<Canvas>().FirstOrDefault();
+        if (canvas)
+        {
+            var panels = canvas.transform.Children.Where(t => t.gameObject.activeSelf && t.name.StartsWith("pnl")).Select(t => t.name);
+            sb.AppendLine("panels: " + string.Join(", ", panels));
+            foreach (var t in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Text" && !InGrid(t.transform)))
+                sb.AppendLine($"  {t.name}: {t.text.Replace("\n", "\\n")}");
+        }
+        Board(sb);
+        Grid(sb);
+        return sb.ToString();
+    }
+
+    static bool InGrid(Transform t)
+    {
+        for (; t != null; t = t.parent) if (t.name == "ProgramGrid") return true;
+        return false;
+    }
+
+    static readonly string kinds = ".PSFWT=|";
+
+    static void Board(StringBuilder sb)
+    {
+        var level = LevelConstructorBehaviour.instance;
+        if (!level || level.plansza.Count == 0) return;
+        var cells = level.plansza;
+        int x0 = cells.Keys.Min(k => k.x) - 1, x1 = cells.Keys.Max(k => k.x) + 1;
+        int y0 = cells.Keys.Min(k => k.y) - 1, y1 = cells.Keys.Max(k => k.y) + 1;
+        var units = new Dictionary<(int, int), char>();
+        foreach (var p in level.GetComponentsInChildren<ProgramBehaviour>())
+            units[(Mathf.RoundToInt(p.transform.position.x), Mathf.RoundToInt(p.transform.position.y))] = (char)('0' + p.programNumber);
+        foreach (var s in level.GetComponentsInChildren<SentinelBehaviour>())
+            units[(Mathf.RoundToInt(s.transform.position.x), Mathf.RoundToInt(s.transform.position.y))] = 'X';
+        var walls = Object.FindObjectsOfType<BoxCollider>().Where(c => c.CompareTag("Wall") && c.name != "laserBegin")
+            .Select(c => (Mathf.RoundToInt(c.transform.position.x), Mathf.RoundToInt(c.transform.position.y))).ToHashSet();
+        sb.AppendLine("board (kind, colour; robots by program number, X sentinel, # wall; y up):");
+        for (int y = y1; y >= y0; y--)
+        {
+            sb.Append($"{y,4} ");
+            for (int x = x0; x <= x1; x++)
+            {
+                if (cells.TryGetValue(new IntPair(x, y), out var tile))
+                {
+                    var f = tile.GetComponent<FloorBehaviour>();
+                    char kind = kinds[f.TileType];
+                    if (f is SecurityWallBehaviour laser && !laser.state) kind = '-';
+                    if (f is SwitchFloorBehaviour sw && sw.switchObj.state) kind = 'w';
+                    if (f is FileIconBehaviour file && !file.fileIcon.gameObject.activeSelf) kind = 'f';
+                    sb.Append(kind).Append(units.TryGetValue((x, y), out var u) ? u : (char)('0' + f.Color)).Append(' ');
+                }
+                else sb.Append(walls.Contains((x, y)) ? "## " : "   ");
+            }
+            sb.AppendLine();
+        }
+        foreach (var p in level.GetComponentsInChildren<ProgramBehaviour>(true))
+            sb.AppendLine($"  robot {p.programNumber} at {Cell(p.transform.position)} {(p.gameObject.activeSelf ? "alive" : "dead")}");
+        foreach (var s in level.GetComponentsInChildren<SentinelBehaviour>(true))
+            sb.AppendLine($"  sentinel at {Cell(s.transform.position)} {(s.gameObject.activeSelf ? "alive" : "dead")}");
+        foreach (var f in level.GetComponentsInChildren<FileIconBehaviour>())
+            sb.AppendLine($"  file at {Cell(f.transform.position)} {(f.fileIcon.gameObject.activeSelf ? (f.fileIconCollider.enabled ? "present" : "collecting") : "collected")}");
+        foreach (var w in level.GetComponentsInChildren<SwitchFloorBehaviour>())
+            sb.AppendLine($"  switch at {Cell(w.transform.position)} {w.switchMode} {(w.switchObj.state ? "on" : "off")}");
+        foreach (var l in level.GetComponentsInChildren<SecurityWallBehaviour>())
+            sb.AppendLine($"  laser at {Cell(l.transform.position)} {(l.state ? "on" : "off")}");
+        foreach (var t in level.GetComponentsInChildren<TeleportBehaviour>())
+            sb.AppendLine($"  teleport at {Cell(t.transform.position)} to {(t.destination ? Cell(t.destination.position) : "nowhere")}");
+    }
+
+    static string Cell(Vector3 p) => $"({Mathf.RoundToInt(p.x)},{Mathf.RoundToInt(p.y)})";
+
+    static void Grid(StringBuilder sb)
+    {
+        var gui = GUIBehaviour.instance;
+        if (!gui || !gui.programGridObj) return;
+        var cam = gui.GetComponent<Camera>();
+        var states = gui.programGridObj.GetComponentsInChildren<StateBehaviour>().ToList();
+        foreach (var s in Object.FindObjectsOfType<StateBehaviour>()) if (!states.Contains(s)) states.Add(s);
+        sb.AppendLine($"program ({gui.guiMode}):");
+        for (int i = 0; i < states.Count; i++)
+        {
+            var s = states[i];
+            var screen = cam.WorldToScreenPoint(s.transform.position);
+            string kind = s is StartStateBehaviour st ? "start " + st.programNumber : Move(s.positionChange);
+            var robots = s.GetComponentsInChildren<ProgramPositionBehaviour>().Select(p => p.programNumber).ToArray();
+            sb.AppendLine($"  state {i} {kind} at {s.transform.localPosition.x:F0},{s.transform.localPosition.y:F0} screen {screen.x:F0},{screen.y:F0}" +
+                          (gui.state == s ? " selected" : "") + (robots.Length > 0 ? " robots " + string.Join(",", robots) : ""));
+            foreach (var kv in s.transforms.OrderBy(k => k.Key))
+            {
+                var b = kv.Value.bezier;
+                var handle = cam.WorldToScreenPoint(b.transform.GetChild(0).position);
+                sb.AppendLine($"    link colour {kv.Key} -> {kv.Value.colorTo} to state {states.IndexOf(kv.Value.destination)}" +
+                              $" handle screen {handle.x:F0},{handle.y:F0}" + (gui.bezier == b ? " selected" : ""));
+            }
+        }
+    }
+
+    static string Move(Vector2 v) => v.y > 0 ? "up" : v.y < 0 ? "down" : v.x < 0 ? "left" : v.x > 0 ? "right" : "stay";
+}
