@@ -29,7 +29,7 @@ public static class Host
             case "scene": Engine.LoadScene(args[0]); break;
             case "play": Play(args); break;
             case "wait": Engine.RunSeconds(Num(args[0])); break;
-            case "click": Click(args[0]); Engine.Frame(); break;
+            case "click": Click(args[0], args.Skip(1).FirstOrDefault()); Engine.Frame(); break;
             case "key": Input.PressKey(Enum.Parse<KeyCode>(args[0], true)); Engine.Frame(); break;
             case "call": Console.WriteLine(Call(args[0], args.Skip(1).ToArray())); Engine.Frame(); break;
             case "show": Console.Write(Show.Screen()); break;
@@ -64,8 +64,11 @@ public static class Host
     public static GameObject Find(string name) =>
         GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
 
-    public static void Click(string name)
+    /// <summary>Presses a button, or moves a slider to the value given.</summary>
+    public static void Click(string name, string value = null)
     {
+        var slider = Find(name).GetComponent<Slider>();
+        if (slider != null && value != null) { slider.value = Num(value); return; }
         var b = Find(name).GetComponent<Button>() ?? throw new ArgumentException(name + " is no button");
         if (!b.Press()) Console.WriteLine(name + " is not interactable");
     }

@@ -111,7 +111,11 @@ public static class Scenes
         vizierObj.With<MeshRenderer>();
         var vizier = vizierObj.With<QuickGuideVizierBehaviour>();
 
+        var quickText = Label("txtQuickGuide", root, 0, 170, "", 700, 100);
+        var quickGuideText = quickText.gameObject.With<QuickGuideTextBehaviour>(q => q.sndTransmission = quickText.gameObject.With<AudioSource>());
+
         var gui = g.camera.gameObject.With<GUIBehaviour>();
+        gui.txtQuickGuide = quickGuideText;
         Settings(gui, g, board.camera);
         gui.canvas = g.canvas;
         gui.Canvas2 = root;
@@ -195,9 +199,6 @@ public static class Scenes
         var fileCount = Label("txtFileCount", root, 0, -30, "0/0", 100, 30, ay: 1);
         fileCount.gameObject.With<FileCountBehaviour>();
 
-        // quick guide texts and marks
-        var quickText = Label("txtQuickGuide", root, 0, 170, "", 700, 100);
-        gui.txtQuickGuide = quickText.gameObject.With<QuickGuideTextBehaviour>(q => q.sndTransmission = quickText.gameObject.With<AudioSource>());
         gui.btnQuickGuideNext = Button("btnQuickGuideNext", root, 380, 120, 80, 40, gui, "OnQuickGuideNextButtonClicked");
         var blink = UI("btnBlink", root, 0, 0, 40, 40, false);
         gui.btnBlink = blink;

@@ -10,7 +10,8 @@ public static class Show
     public static string Screen()
     {
         var sb = new StringBuilder();
-        sb.AppendLine($"scene {Engine.currentScene}  time {Time.time:F2}  speed {Time.timeScale}");
+        sb.AppendLine($"scene {Engine.currentScene}  time {Time.time:F2}  speed {Time.timeScale}" +
+                      (GameBehaviour.instance ? $"  step {GameBehaviour.instance.gameStep} {GameBehaviour.instance.gameMode}" : ""));
         var canvas = Object.FindObjectsOfType<Canvas>().FirstOrDefault();
         if (canvas)
         {
@@ -72,7 +73,9 @@ public static class Show
         foreach (var f in level.GetComponentsInChildren<FileIconBehaviour>())
             sb.AppendLine($"  file at {Cell(f.transform.position)} {(f.fileIcon.gameObject.activeSelf ? (f.fileIconCollider.enabled ? "present" : "collecting") : "collected")}");
         foreach (var w in level.GetComponentsInChildren<SwitchFloorBehaviour>())
-            sb.AppendLine($"  switch at {Cell(w.transform.position)} {w.switchMode} {(w.switchObj.state ? "on" : "off")}");
+            sb.AppendLine($"  switch at {Cell(w.transform.position)} {w.switchMode} {(w.switchObj.state ? "on" : "off")}" +
+                          string.Concat(w.switchObj.securityWalls.Select(l => " laser" + Cell(l.transform.position))) +
+                          string.Concat(w.switchObj.otherSwitches.Select(o => " switch" + Cell(o.transform.position))));
         foreach (var l in level.GetComponentsInChildren<SecurityWallBehaviour>())
             sb.AppendLine($"  laser at {Cell(l.transform.position)} {(l.state ? "on" : "off")}");
         foreach (var t in level.GetComponentsInChildren<TeleportBehaviour>())
