@@ -34,9 +34,61 @@ public static class Host
             case "call": Console.WriteLine(Call(args[0], args.Skip(1).ToArray())); Engine.Frame(); break;
             case "show": Console.Write(Show.Screen()); break;
             case "prefs": foreach (var kv in PlayerPrefs.All()) Console.WriteLine($"{kv.Key} = {kv.Value}"); break;
+            case "tap": Touches(Point(args[0]), Point(args[0]), 0); break;
+            case "drag": Touches(Point(args[0]), Point(args[1]), 10); break;
+            case "pinch": Fingers(Point(args[0]), 100, 100 * Num(args[1]), 0, 0); break;
+            case "twist": Fingers(Point(args[0]), 100, 100, 0, Num(args[1])); break;
             case "quit": Application.Quit(); break;
             default: throw new ArgumentException("unknown command " + parts[0]);
         }
+    }
+
+    /// <summary>An object's centre on screen, a board cell (tile:x,y) or pixels (x,y).</summary>
+    public static Vector2 Point(string target)
+    {
+        if (target.StartsWith("tile:"))
+        {
+            var c = target.Substring(5).Split(',');
+            return Camera.main.WorldToScreenPoint(new Vector3(Num(c[0]), Num(c[1]), 0));
+        }
+        var xy = target.Split(',');
+        if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x))
+            return new Vector2(x, Num(xy[1]));
+        var go = Find(target);
+        var canvas = go.GetComponentInParent<Canvas>();
+        var centre = go.transform is RectTransform rt ? rt.TransformPoint(new Vector3(rt.rect.x + rt.rect.width / 2, rt.rect.y + rt.rect.height / 2)) : go.transform.position;
+        return (canvas ? canvas.worldCamera : Camera.main).WorldToScreenPoint(centre);
+    }
+
+    static void Frame(params Touch[] touches)
+    {
+        Input.SetTouches(touches);
+        Engine.Frame();
+    }
+
+    static Touch T(int id, Vector2 p, TouchPhase phase) => new Touch { fingerId = id, position = p, phase = phase };
+
+    /// <summary>One finger down at a, moved to b over the given frames, lifted at b.</summary>
+    public static void Touches(Vector2 a, Vector2 b, int moves)
+    {
+        Frame(T(0, a, TouchPhase.Began));
+        for (int i = 1; i <= moves; i++) Frame(T(0, a + (b - a) * (i / (float)moves), TouchPhase.Moved));
+        Frame(T(0, b, TouchPhase.Ended));
+        Engine.Frame();
+    }
+
+    /// <summary>Two fingers about a centre: their distance goes from r0 to r1, their angle turns by degrees.</summary>
+    public static void Fingers(Vector2 centre, float r0, float r1, float from, float degrees)
+    {
+        Touch[] At(float r, float deg, TouchPhase phase)
+        {
+            var d = new Vector2(Mathf.Cos(deg * Mathf.Deg2Rad), Mathf.Sin(deg * Mathf.Deg2Rad)) * r;
+            return new[] { T(0, centre - d, phase), T(1, centre + d, phase) };
+        }
+        Frame(At(r0, from, TouchPhase.Began));
+        for (int i = 1; i <= 10; i++) Frame(At(r0 + (r1 - r0) * i / 10f, from + degrees * i / 10f, TouchPhase.Moved));
+        Frame(At(r1, from + degrees, TouchPhase.Ended));
+        Engine.Frame();
     }
 
     static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);

@@ -131,6 +131,7 @@ public static class Scenes
         var panel = UI("panelProgram", root, -1000, 0, 923.81f, Screen.height, true, 1, 0.5f, 1, 0.5f);
         gui.panelProgram = (RectTransform)panel.transform;
         var viewport = UI("ProgramScroll", panel.transform, 30, 20, 820, 520);
+        viewport.With<RectMask2D>();
         var grid = UI("ProgramGrid", viewport.transform, 0, 0, 4000, 4000);
         var scroll = viewport.With<ProgramScrollAreaBehaviour>(s => { s.content = (RectTransform)grid.transform; s.viewport = (RectTransform)viewport.transform; });
         gui.programScrollRect = scroll;

@@ -1,6 +1,7 @@
 // The host's `show`: the screen as text (active panels, visible texts, the board, the program grid).
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -89,6 +90,15 @@ public static class Show
         var gui = GUIBehaviour.instance;
         if (!gui || !gui.programGridObj) return;
         var cam = gui.GetComponent<Camera>();
+        sb.AppendLine($"view: centre {Cell(gui.cameraCenter.position)} camera at {gui.mainCamera.transform.localPosition}");
+        if (gui.currentQuickGuidePage >= 0)
+        {
+            var page = gui.QuickGuidePages[gui.currentQuickGuidePage];
+            var hand = gui.quickguideHand;
+            string Hint(string field) { var v = (Vector3)typeof(QuickGuideHandBehaviour).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hand); var p = cam.WorldToScreenPoint(v); return $"{p.x:F0},{p.y:F0}"; }
+            sb.AppendLine($"tutorial page {gui.currentQuickGuidePage} of {gui.QuickGuidePages.Length}: {page.type}" + (page.btn ? " " + page.btn.name : "") +
+                          (hand.gameObject.activeSelf ? $", hand from {Hint("from")} to {Hint("to")}" : ""));
+        }
         var states = gui.programGridObj.GetComponentsInChildren<StateBehaviour>().ToList();
         foreach (var s in Object.FindObjectsOfType<StateBehaviour>()) if (!states.Contains(s)) states.Add(s);
         sb.AppendLine($"program ({gui.guiMode}):");

@@ -600,7 +600,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
                                 }
                                 break;
                             case EditPhase.MoveSlider:
-                                var newGUIMode = lastSliderDelta > 0 ? GUIMode.ViewMode : GUIMode.ProgramMode;
+                                var newGUIMode = lastSliderDelta > 0 ? GUIMode.ProgramMode : GUIMode.ViewMode;
                                 if (_currentQuickGuidePage >= 0) {
                                     QuickGuidePage curpage = QuickGuidePages[_currentQuickGuidePage];
                                     if (curpage.condition != QuickGuidePage.QuickGuideAdvancePageCondition.Success &&

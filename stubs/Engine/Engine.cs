@@ -82,6 +82,7 @@ namespace UnityEngine
                 Physics.Step();
                 RunPendingStarts();
             }
+            EventSystems.EventSystem.ProcessTouches();
             foreach (var b in behaviours.ToArray()) if (Runs(b)) Send((MonoBehaviour)b, "Update");
             RunCoroutines();
             RunInvokes();

@@ -70,6 +70,8 @@ namespace UnityEngine.UI
     }
 
     public class Image : Graphic { public Sprite sprite; }
+    /// <summary>Clips what lies below it: graphics outside its rectangle are not hit.</summary>
+    public class RectMask2D : Behaviour { }
     public class RawImage : Graphic { public Texture texture; }
 
     public class Selectable : Behaviour
@@ -132,6 +134,15 @@ namespace UnityEngine.EventSystems
         public float distance;
     }
 
+    static class Parents
+    {
+        public static IEnumerable<T> GetComponentsInParentAll<T>(this Component c)
+        {
+            for (var t = c.transform; t != null; t = t.parent)
+                foreach (var x in t.gameObject.GetComponents<T>()) yield return x;
+        }
+    }
+
     public class EventSystem : Behaviour
     {
         static EventSystem shared;
@@ -163,8 +174,34 @@ namespace UnityEngine.EventSystems
                     float den = Vector3.Dot(n, ray.direction);
                     if (Math.Abs(den) < 1e-6f) continue;
                     float t = Vector3.Dot(g.transform.position - ray.origin, n) / den;
-                    if (g.rectTransform.ContainsWorld(ray.GetPoint(t)))
+                    var point = ray.GetPoint(t);
+                    if (g.rectTransform.ContainsWorld(point) &&
+                        g.GetComponentsInParentAll<RectMask2D>().All(m => !m.enabled || ((RectTransform)m.transform).ContainsWorld(point)))
                         results.Add(new RaycastResult { gameObject = g.gameObject, distance = t });
+                }
+            }
+        }
+
+        static readonly Dictionary<int, (ScrollRect target, Vector2 last)> drags = new Dictionary<int, (ScrollRect, Vector2)>();
+
+        /// <summary>Sends drags to the scroll rect a touch began on, as the event system's input module does.</summary>
+        internal static void ProcessTouches()
+        {
+            foreach (var t in Input.touches)
+            {
+                if (t.phase == TouchPhase.Began)
+                {
+                    var hits = new List<RaycastResult>();
+                    current.RaycastAll(new PointerEventData(current) { position = t.position }, hits);
+                    var target = hits.Count > 0 ? hits[0].gameObject.GetComponentInParent<ScrollRect>() : null;
+                    if (target != null) drags[t.fingerId] = (target, t.position); else drags.Remove(t.fingerId);
+                }
+                else if (drags.TryGetValue(t.fingerId, out var d) && d.target)
+                {
+                    if (t.phase == TouchPhase.Moved && d.target.enabled)
+                        d.target.OnDrag(new PointerEventData(current) { position = t.position, delta = t.position - d.last });
+                    drags[t.fingerId] = (d.target, t.position);
+                    if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) drags.Remove(t.fingerId);
                 }
             }
         }
