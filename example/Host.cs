@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    public static readonly string FirstScene = "MainGame";
+    public static readonly string FirstScene = "Splash";
 
     public static void Start(string scene = null)
     {
@@ -113,8 +113,15 @@ public static class Host
         Engine.LoadScene("MainGame");
     }
 
-    public static GameObject Find(string name) =>
-        GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+    /// <summary>The active object of that name; NAME#N is the Nth of them in hierarchy order.</summary>
+    public static GameObject Find(string name)
+    {
+        int n = 1, hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+        var found = Engine.AllObjects().Where(g => g.transform.parent == null)
+            .SelectMany(g => g.GetComponentsInChildren<Transform>()).Where(t => t.name == name).Skip(n - 1).FirstOrDefault();
+        return found ? found.gameObject : throw new ArgumentException("no active object " + name);
+    }
 
     /// <summary>Presses a button, or moves a slider to the value given.</summary>
     public static void Click(string name, string value = null)

@@ -90,6 +90,7 @@ public class Pieces
         Box(robot, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
         robot.With<MeshRenderer>();
         robot.With<AudioSource>();
+        robot.With<Halo>();
         var program = robot.With<ProgramBehaviour>(p =>
         {
             p.explosionPrefab = explosion;
@@ -110,6 +111,7 @@ public class Pieces
         Box(s, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
         s.With<MeshRenderer>();
         s.With<AudioSource>();
+        s.With<Halo>();
         var sentinel = s.With<SentinelBehaviour>(b => { b.explosionPrefab = explosion; b.auraPrefab = aura; });
         Floor<SentinelFloorBehaviour>(t).With(f =>
         {

@@ -16,6 +16,8 @@ public static class Scenes
     {
         Screen.width = 1000;
         Screen.height = 600;
+        Engine.RegisterScene("Splash", Splash);
+        Engine.RegisterScene("Title", Title);
         Engine.RegisterScene("MainGame", MainGame);
     }
 
@@ -24,6 +26,61 @@ public static class Scenes
     {
         if (SteamStatsAndAchievements.instance) return;
         Go("Achievements").With<SteamStatsAndAchievements>();
+    }
+
+    /// <summary>The logo, then its outro, then the title.</summary>
+    static void Splash()
+    {
+        Achievements();
+        var cam = Go("MainCamera", null, new Vector3(0, 0, -10));
+        cam.tag = "MainCamera";
+        cam.With<Camera>();
+        cam.With<MotionBlur>();
+        var logo = Go("Logo").With<Animator>(a =>
+        {
+            a.stateNames.AddRange(new[] { "mhlogo1", "mhlogo2" });
+            a.stateLengths.AddRange(new[] { 3f, 1f });
+        });
+        logo.Play("mhlogo1");
+        Go("Splash").With<SplashBehaviour>(b =>
+        {
+            b.animatedObject = logo;
+            b.finalObject = Go("Final");
+            b.btnStartGame = Go("btnStartGame");
+            b.txtAuthorizing = Go("txtAuthorizing");
+            b.nextScene = "Title";
+        });
+    }
+
+    /// <summary>The title menu: community levels, level stats, credits, thank-you, yes/no dialog.</summary>
+    static void Title()
+    {
+        Achievements();
+        var board = BoardCamera();
+        var g = GuiBase();
+        var root = g.root;
+        var title = g.camera.gameObject.With<TitleScreenBehaviour>();
+        Settings(title, g, board.camera);
+        title.pnlMain = Panel("pnlMain", root);
+        var stats = Panel("pnlLevelStats", root);
+        var levelStats = stats.With<LevelStatsBehaviour>(s => s.txtTransitionsCount = Label("txtTransitionsCount", stats.transform, 0, 60, "0"));
+        Button("btnStartGame", stats.transform, 0, -100, 160, 50, levelStats, "OnStartGameButtonClick", label: "CONTINUE");
+        var community = Community.LevelsPanel(root, levelStats);
+        var credits = UI("Credits", root, 0, 0, 600, 600, false);
+        credits.With<CreditsBehaviour>();
+        Label("txtCredits", credits.transform, 0, 0, "Credits", 600, 600);
+        var thanks = Panel("pnlThankYou", root);
+        var thankYou = thanks.With<ThankYouBehaviour>();
+        Button("btnGreenlight", thanks.transform, 0, 90, 300, 50, thankYou, "OnSteamGreenlightClick");
+        Button("btnHomepage", thanks.transform, 0, 30, 300, 50, thankYou, "OnHomepageClick");
+        Button("btnBackToMenu", thanks.transform, 0, -30, 300, 50, thankYou, "OnBackToMenuClick");
+        Button("btnExitGame", thanks.transform, 0, -90, 300, 50, thankYou, "OnExitGameClick");
+        Button("btnCommunityLevels", root, 0, 60, 300, 50, title, "SetCurrentPanel", community.gameObject);
+        Button("btnCredits", root, 0, 0, 300, 50, title, "SetCurrentPanel", credits);
+        Button("btnThankYou", root, 0, -60, 300, 50, title, "SetCurrentPanel", thanks);
+        Button("btnBack", root, 40, -40, 50, 50, title, "OnBackButtonClick", ax: 0, ay: 1);
+        community.yesNoDialogBox = YesNoDialog(root);
+        community.pnlProgress = Panel("pnlProgress", root);
     }
 
     public class Gui
@@ -40,8 +97,9 @@ public static class Scenes
         var g = new Gui();
         var cam = Go("GUICamera", null, new Vector3(0, 0, GuiZ - 10));
         g.camera = cam.With<Camera>(c => { c.orthographic = true; c.orthographicSize = Screen.height / 2f / 60f; });
-        var canvasObj = UI("Canvas", null, 0, 0, Screen.width, Screen.height, false);
-        canvasObj.transform.localPosition = new Vector3(0, 0, GuiZ);
+        // under the camera, so that the GUI controller on it translates the labels
+        var canvasObj = UI("Canvas", cam.transform, 0, 0, Screen.width, Screen.height, false);
+        canvasObj.transform.localPosition = new Vector3(0, 0, 10);
         canvasObj.transform.localScale = Vector3.one / 60f;
         g.canvas = canvasObj.With<Canvas>(c => c.worldCamera = g.camera);
         g.root = canvasObj.transform;
@@ -63,7 +121,7 @@ public static class Scenes
         var p = Panel("pnlYesNoDialog", parent);
         var dlg = p.With<YesNoDialogBoxBehaviour>();
         dlg.txtMessage = Label("txtMessage", p.transform, 0, 60, "", 600, 80);
-        Button("btnYes", p.transform, -80, -60, 120, 50, dlg, "OnYesClicked", label: "Yes");
+        Button("btnYes", p.transform, -80, -60, 120, 50, dlg, "OnYesClicked", label: "OK_BUTTON");
         dlg.btnNo = Button("btnNo", p.transform, 80, -60, 120, 50, dlg, "OnNoClicked", label: "No");
         return dlg;
     }
@@ -125,7 +183,14 @@ public static class Scenes
         gui.quickguideHand = hand;
         gui.quickguideArrow = arrow;
         gui.quickguideVizier = vizier;
-        gui.tutorialGraphicsReplacement = new GameObject[0];
+        // the tutorial's picture per language (English keeps the scene's own)
+        var codes = new[] { "EN", "PL", "IT", "DE", "ES", "PT", "RU", "FR" };
+        gui.tutorialGraphicsReplacement = new GameObject[codes.Length];
+        for (int i = 1; i < codes.Length; i++)
+        {
+            var code = codes[i];
+            gui.tutorialGraphicsReplacement[i] = Engine.Prefab(() => UI("pnlTutorialGraphics_" + code, null, 0, 0, 800, 500));
+        }
 
         // program panel: slides in from the left; its corner tab stays on screen
         var panel = UI("panelProgram", root, -1000, 0, 923.81f, Screen.height, true, 1, 0.5f, 1, 0.5f);
@@ -218,6 +283,9 @@ public static class Scenes
         gui.pnlProgress = Panel("pnlProgress", root);
         gui.pnlCommunitySolutions = Panel("pnlCommunitySolutions", root);
         gui.yesNoDialogBox = YesNoDialog(root);
+        Community.SolutionsPanel(gui.pnlCommunitySolutions, gui.yesNoDialogBox, gui.pnlProgress);
+        // ShareSolution's caller: a failed share asks to try again
+        gui.failQuestionDelegate = yes => { if (yes) gui.StartCoroutine(gui.ShareSolution()); };
 
         var game = Go("Game").With<GameBehaviour>(gb =>
         {

@@ -18,12 +18,36 @@ public static class Show
         {
             var panels = canvas.transform.Children.Where(t => t.gameObject.activeSelf && t.name.StartsWith("pnl")).Select(t => t.name);
             sb.AppendLine("panels: " + string.Join(", ", panels));
-            foreach (var t in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Text" && !InGrid(t.transform)))
+            foreach (var t in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Text" && !InGrid(t.transform) && !InRow(t.transform)))
                 sb.AppendLine($"  {t.name}: {t.text.Replace("\n", "\\n")}");
+            Rows(sb, canvas);
         }
         Board(sb);
         Grid(sb);
         return sb.ToString();
+    }
+
+    static bool InRow(Transform t)
+    {
+        for (; t != null; t = t.parent) if (t.name.EndsWith("Item") || t.name == "Pagination") return true;
+        return false;
+    }
+
+    /// <summary>The rows of a community list, one line each, and its page buttons.</summary>
+    static void Rows(StringBuilder sb, Canvas canvas)
+    {
+        string Stars(Image[] images) => new string(images.Select(i => i.sprite != null && i.sprite.name == "star1" ? '*' : '.').ToArray());
+        string Pic(RawImage i) => i.texture ? "picture" : "no picture";
+        foreach (var r in canvas.GetComponentsInChildren<CommunityLevelItemBehaviour>())
+            sb.AppendLine($"  level {r.levelId}: {r.txtTitle.text} | {r.txtDescription.text} | {Stars(r.imgRating)} | {r.txtPlays.text} | by {r.txtUserName.text} | {Pic(r.imgThumbnail)}, {Pic(r.imgProfilePicture)}");
+        foreach (var r in canvas.GetComponentsInChildren<CommunitySolutionItemBehaviour>())
+            sb.AppendLine($"  solution {r.solutionId}: {r.txtTitle.text} | {Stars(r.imgRating)} | {r.txtStateCount.text} | by {r.txtUserName.text} | {Pic(r.imgProfilePicture)}");
+        foreach (var p in canvas.GetComponentsInChildren<Transform>().Where(t => t.name == "Pagination"))
+        {
+            var pages = p.Children.Skip(1).Where(c => c.gameObject.activeSelf).Select(c => c.GetComponent<Image>() is Image i && i.color.r < 0.9f
+                ? c.GetComponentInChildren<Text>().text : "[" + c.GetComponentInChildren<Text>().text + "]");
+            if (pages.Any()) sb.AppendLine("  pages: " + string.Join(" ", pages.Select(x => x == "[...]" ? "..." : x)));
+        }
     }
 
     static bool InGrid(Transform t)

@@ -281,20 +281,14 @@ namespace UnityEngine
             foreach (var c in coroutines.ToArray())
             {
                 if (!c.owner || !c.owner.owner.activeInHierarchy) { coroutines.Remove(c); continue; }
-                if (c.waitingOn is WWW w && !w.isDone) continue;
+                // the network answers within the frame: game time does not run ahead of a request
+                if (c.waitingOn is WWW w && !w.WaitDone()) continue;
                 if (c.waitingOn is WaitForSeconds ws && ws.until > Time.time) continue;
                 Step(c);
                 if (c.done) coroutines.Remove(c);
             }
         }
 
-        /// <summary>Runs frames until no coroutine waits on a web request, at most the given seconds.</summary>
-        public static void RunUntilRequestsDone(float maxSeconds = 10)
-        {
-            var end = DateTime.Now.AddSeconds(maxSeconds);
-            do Frame(); while (coroutines.Any(c => c.waitingOn is WWW w && !w.isDone) && DateTime.Now < end);
-            Frame();
-        }
 
         // ---- Instantiate ----
         internal static Object Clone(Object original)

@@ -57,6 +57,9 @@ namespace UnityEngine
         public Vector3 GetPosition(int i) => positions[i];
     }
 
+    /// <summary>The glow around an object; the game finds it by the name "Halo".</summary>
+    public class Halo : Behaviour { }
+
     public enum LightShadows { None, Hard, Soft }
     public class Light : Behaviour
     {

@@ -32,7 +32,13 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) => buttons.Contains(b);
 
         // host side: what is pressed during the next frame
-        public static void SetTouches(params Touch[] t) { current = t; if (t.Length > 0) mousePosition = t[0].position; }
+        /// <summary>A touch beginning also presses the mouse button, as touches simulate the mouse.</summary>
+        public static void SetTouches(params Touch[] t)
+        {
+            current = t;
+            if (t.Length > 0) mousePosition = t[0].position;
+            if (t.Length > 0 && t[0].phase == TouchPhase.Began) buttons.Add(0);
+        }
         public static void PressKey(KeyCode k) => keys.Add(k);
         public static void PressMouse(int b, Vector2 at) { buttons.Add(b); mousePosition = at; }
         internal static void EndFrame() { current = new Touch[0]; keys.Clear(); buttons.Clear(); }

@@ -22,6 +22,7 @@ namespace UnityEngine
         public string url { get; }
         public string error { get; private set; }
         public bool isDone => task.IsCompleted;
+        internal bool WaitDone() => task.Wait(TimeSpan.FromSeconds(15));
         public string text { get { task.Wait(); return bytesData == null ? "" : System.Text.Encoding.UTF8.GetString(bytesData); } }
         public byte[] bytes { get { task.Wait(); return bytesData; } }
         public Texture2D texture { get { task.Wait(); var t = new Texture2D(1, 1); t.LoadImage(bytesData); return t; } }
