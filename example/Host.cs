@@ -128,6 +128,8 @@ public static class Host
     {
         var slider = Find(name).GetComponent<Slider>();
         if (slider != null && value != null) { slider.value = Num(value); return; }
+        var field = Find(name).GetComponent<InputField>();
+        if (field != null) { field.text = Unescape(value ?? ""); return; }
         var b = Find(name).GetComponent<Button>() ?? throw new ArgumentException(name + " is no button");
         if (!b.Press()) Console.WriteLine(name + " is not interactable");
     }

@@ -19,6 +19,7 @@ public static class Scenes
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Title", Title);
         Engine.RegisterScene("MainGame", MainGame);
+        Engine.RegisterScene("LevelEditor", EditorScene.LevelEditor);
     }
 
     /// <summary>The achievements object, created once and kept across scenes.</summary>
@@ -138,7 +139,7 @@ public static class Scenes
         return (center.transform, cam);
     }
 
-    static void Settings(GUIBaseBehaviour gui, Gui g, Camera boardCamera)
+    public static void Settings(GUIBaseBehaviour gui, Gui g, Camera boardCamera)
     {
         gui.sndClick = g.click;
         gui.sndError = g.error;
@@ -275,7 +276,7 @@ public static class Scenes
         gui.pnlTutorial = Panel("pnlTutorial", root);
         gui.pnlTutorialGraphics = UI("pnlTutorialGraphics", gui.pnlTutorial.transform, 0, 0, 800, 500);
         gui.pnlLevelSummary = Panel("pnlLevelSummary", root);
-        Label("txtSummary", gui.pnlLevelSummary.transform, 0, 100, "LEVEL_SOLVED");
+        Label("txtSummary", gui.pnlLevelSummary.transform, 0, 100, "Solved");
         var stats = Panel("pnlLevelStats", root);
         gui.pnlLevelStats = stats;
         stats.With<LevelStatsBehaviour>(s => s.txtTransitionsCount = Label("txtTransitionsCount", stats.transform, 0, 60, "0"));

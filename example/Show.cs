@@ -22,6 +22,8 @@ public static class Show
                 sb.AppendLine($"  {t.name}: {t.text.Replace("\n", "\\n")}");
             Rows(sb, canvas);
         }
+        if (GameBehaviour.customLevel != null)
+            sb.AppendLine($"custom level: {GameBehaviour.customLevel.title}{(GameBehaviour.customLevel.isSolvable ? " (solvable)" : "")}");
         Board(sb);
         Grid(sb);
         return sb.ToString();
@@ -42,6 +44,9 @@ public static class Show
             sb.AppendLine($"  level {r.levelId}: {r.txtTitle.text} | {r.txtDescription.text} | {Stars(r.imgRating)} | {r.txtPlays.text} | by {r.txtUserName.text} | {Pic(r.imgThumbnail)}, {Pic(r.imgProfilePicture)}");
         foreach (var r in canvas.GetComponentsInChildren<CommunitySolutionItemBehaviour>())
             sb.AppendLine($"  solution {r.solutionId}: {r.txtTitle.text} | {Stars(r.imgRating)} | {r.txtStateCount.text} | by {r.txtUserName.text} | {Pic(r.imgProfilePicture)}");
+        int slot = 0;
+        foreach (var f in canvas.GetComponentsInChildren<Transform>().Where(t => t.name == "FileSelectorItem"))
+            sb.AppendLine($"  slot {++slot}: {f.GetComponentInChildren<Text>().text}");
         foreach (var p in canvas.GetComponentsInChildren<Transform>().Where(t => t.name == "Pagination"))
         {
             var pages = p.Children.Skip(1).Where(c => c.gameObject.activeSelf).Select(c => c.GetComponent<Image>() is Image i && i.color.r < 0.9f
@@ -94,7 +99,8 @@ public static class Show
         foreach (var p in level.GetComponentsInChildren<ProgramBehaviour>(true))
             sb.AppendLine($"  robot {p.programNumber} at {Cell(p.transform.position)} {(p.gameObject.activeSelf ? "alive" : "dead")}");
         foreach (var s in level.GetComponentsInChildren<SentinelBehaviour>(true))
-            sb.AppendLine($"  sentinel at {Cell(s.transform.position)} {(s.gameObject.activeSelf ? "alive" : "dead")}");
+            sb.AppendLine($"  sentinel at {Cell(s.transform.position)} {(s.gameObject.activeSelf ? "alive" : "dead")}" +
+                          (s.wayPoints.Count > 0 ? " waypoints " + string.Join(" ", s.wayPoints.Select(w => Cell(w))) : ""));
         foreach (var f in level.GetComponentsInChildren<FileIconBehaviour>())
             sb.AppendLine($"  file at {Cell(f.transform.position)} {(f.fileIcon.gameObject.activeSelf ? (f.fileIconCollider.enabled ? "present" : "collecting") : "collected")}");
         foreach (var w in level.GetComponentsInChildren<SwitchFloorBehaviour>())

@@ -212,6 +212,9 @@ public class LevelConstructorBehaviour : MonoBehaviour
     {
         foreach (KeyValuePair<IntPair, GameObject> o in plansza)
         {
+            // Destroy waits for the end of the frame; the tile leaves the level at once so that a
+            // level loaded now reads its data into its own tiles only.
+            o.Value.transform.parent = null;
             DestroyObject(o.Value);
         }
 

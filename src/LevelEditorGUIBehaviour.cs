@@ -536,6 +536,40 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
         wasModified = true;
     }
 
+    public FileSelectorBehaviour fileSelector;
+
+    /// <summary>
+    /// Saves the level to the slot picked in the file selector; the new-file item (index -1) adds a
+    /// slot at the end.
+    /// </summary>
+    public void OnSaveButtonClick()
+    {
+        sndClick.Play();
+        fileSelector.ShowDialog(FileSelectorBehaviour.DialogType.SaveDialog, () =>
+        {
+            int index = fileSelector.fileindex;
+            if (index == -1)
+            {
+                index = PlayerPrefs.GetInt("UserLevelCount");
+                PlayerPrefs.SetInt("UserLevelCount", index + 1);
+            }
+            PlayerPrefs.SetString("UserLevelFilename" + index, fileSelector.filename);
+            PlayerPrefs.SetString("UserLevel" + index, LevelConstructorBehaviour.instance.SerializeLevel());
+            levelName = fileSelector.filename;
+        });
+    }
+
+    public void OnLoadButtonClick()
+    {
+        sndClick.Play();
+        fileSelector.ShowDialog(FileSelectorBehaviour.DialogType.LoadDialog, () =>
+        {
+            selectedFloorTile = null;
+            LevelConstructorBehaviour.instance.DeserializeLevel(PlayerPrefs.GetString("UserLevel" + fileSelector.fileindex));
+            levelName = fileSelector.filename;
+        });
+    }
+
     public void OnToggleSecurityWallInitState()
     {
         sndClick.Play();
