@@ -119,7 +119,7 @@ public static class Host
         int n = 1, hash = name.LastIndexOf('#');
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
         var found = Engine.AllObjects().Where(g => g.transform.parent == null)
-            .SelectMany(g => g.GetComponentsInChildren<Transform>()).Where(t => t.name == name).Skip(n - 1).FirstOrDefault();
+            .SelectMany(g => g.GetComponentsInChildren<Transform>()).Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(n - 1).FirstOrDefault();
         return found ? found.gameObject : throw new ArgumentException("no active object " + name);
     }
 

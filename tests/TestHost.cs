@@ -18,6 +18,7 @@ public class TestHost : IDisposable
         GooglePlayGames.PlayGamesPlatform.Reset();
         Translator.Reinit();
         GameBehaviour.customLevel = null;
+        GameBehaviour.gameLevelMode = GameBehaviour.GameLevelMode.NotInitialized;
         Debug.output = _ => { };
     }
 

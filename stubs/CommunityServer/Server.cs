@@ -38,6 +38,8 @@ public class CommunityServer
     readonly HashSet<string> keys = new HashSet<string>();
     readonly HttpListener listener = new HttpListener();
     public int Port { get; }
+    /// <summary>The paths asked, in order.</summary>
+    public readonly List<string> Requests = new List<string>();
 
     public CommunityServer(int port, string seedFile = null)
     {
@@ -96,6 +98,7 @@ public class CommunityServer
     byte[] Reply(HttpListenerRequest request)
     {
         var path = request.Url.AbsolutePath;
+        lock (Requests) Requests.Add(path);
         if (path.EndsWith(".jpg")) return Blank;
         int at = path.IndexOf("/ajax/");
         if (at < 0) return null;
