@@ -15,6 +15,8 @@ public static class Host
 
     public static void Start(string scene = null)
     {
+        // LANG only tells the game its language; numbers keep one format
+        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Engine.Reset();
         Scenes.Register();
         Engine.LoadScene(scene ?? FirstScene);

@@ -280,7 +280,7 @@ public static class Scenes
         var stats = Panel("pnlLevelStats", root);
         gui.pnlLevelStats = stats;
         stats.With<LevelStatsBehaviour>(s => s.txtTransitionsCount = Label("txtTransitionsCount", stats.transform, 0, 60, "0"));
-        gui.btnNextLevel = Button("btnNextLevel", stats.transform, 0, -100, 160, 50, null, null);
+        gui.btnNextLevel = Button("btnNextLevel", stats.transform, 0, -100, 160, 50, null, null, label: "CONTINUE");
         gui.pnlProgress = Panel("pnlProgress", root);
         gui.pnlCommunitySolutions = Panel("pnlCommunitySolutions", root);
         gui.yesNoDialogBox = YesNoDialog(root);
