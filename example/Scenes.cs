@@ -288,6 +288,13 @@ public static class Scenes
         // ShareSolution's caller: a failed share asks to try again
         gui.failQuestionDelegate = yes => { if (yes) gui.StartCoroutine(gui.ShareSolution()); };
 
+        // a camera showing the board on a monitor in the room
+        var monitor = Go("Monitor", null, new Vector3(0, 10, 0));
+        monitor.With<MeshRenderer>();
+        var monitorCamera = Go("MonitorCamera", null, new Vector3(0, 0, -12));
+        monitorCamera.With<Camera>();
+        monitorCamera.With<RenderTextureCameraBehaviour>(r => r.renderTextureTarget = monitor.transform);
+
         var game = Go("Game").With<GameBehaviour>(gb =>
         {
             gb.gui = gui;

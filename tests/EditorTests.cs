@@ -32,6 +32,7 @@ public class EditorTests
         Run("wait 0.1");
         Assert.Equal(3, Level.plansza.Count);
         Assert.IsType<ProgramFloorBehaviour>(At<FloorBehaviour>(0, 1));
+        Assert.Single(GooglePlayGames.PlayGamesPlatform.Instance.reports, "ACHIEVEMENT_ID_FIRST_ELEMENT");
         var walls = Level.decorationContainer.GetComponentsInChildren<Transform>().Skip(1).Select(t => Cell(t)).ToList();
         Assert.Contains(new Vector2(-1, 0), walls);
         Assert.Contains(new Vector2(2, 0), walls);
