@@ -188,6 +188,10 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
 
         base.Start();
 
+        // The gizmo pools outlive the scene; markers from a previous scene are gone.
+        SentinelWayPointBehaviour.pool.Clear();
+        LineRendererBehaviour.pool.Clear();
+
         LevelEditorGUIBehaviour.instance = this;
         // Clearing the game instance keeps game logic from acting while the editor scene runs.
         GameBehaviour.instance = null;

@@ -11,11 +11,6 @@ public class LineRendererBehaviour : MonoBehaviour {
     public GameObject InstantiateMe(Vector3 from, Vector3 to) {
         GameObject line;
 
-        // Lines left from an unloaded scene are gone; they are dropped here.
-        while (pool.Count > 0 && !pool.Peek()) {
-            pool.Pop();
-        }
-
         if (pool.Count > 0) {
             line = pool.Pop();
             line.SetActive(true);

@@ -85,6 +85,22 @@ public class EditorTests
     }
 
     [Fact]
+    public void WayPointsCanBeAddedAfterTheEditorIsLoadedAgain()
+    {
+        using var host = Editor();
+        for (int load = 0; load < 2; load++)
+        {
+            Run("scene LevelEditor");
+            Place("Sentinel", (0, 0));
+            Run("wait 0.1");
+            Run("click btnWrench");
+            Run("tap tile:0,0");
+            Run("click btnAddWayPoint");
+            Assert.Single(Gui.panelSentinelOptions.activeSelf ? ((SentinelFloorBehaviour)Level.plansza[new IntPair(0, 0)].GetComponent<FloorBehaviour>()).wayPointObjs : null);
+        }
+    }
+
+    [Fact]
     public void EveryPieceRoundTripsThroughTheLevelText()
     {
         using var host = Editor();

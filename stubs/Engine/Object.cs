@@ -46,7 +46,7 @@ namespace UnityEngine
         }
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .Where(c => !c.destroyed && c is T && (!(c is Behaviour b) || b.enabled)).Cast<T>().ToArray();
+                .Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
     }
 
     public class GameObject : Object
