@@ -29,7 +29,6 @@ namespace UnityEngine
 
         // ---- host API ----
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
 
         /// <summary>Builds objects as assets: never in the scene, no messages.</summary>
         public static GameObject Prefab(Func<GameObject> build)
@@ -245,7 +244,6 @@ namespace UnityEngine
 
         // ---- invoke and coroutines ----
         internal static void Invoke(MonoBehaviour target, string method, float delay) => invokes.Add((target, method, Time.time + delay));
-        internal static void CancelInvokes(MonoBehaviour target) => invokes.RemoveAll(i => i.target == target);
 
         static void RunInvokes()
         {
@@ -264,7 +262,6 @@ namespace UnityEngine
             if (!c.done) coroutines.Add(c);
             return c;
         }
-        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
 
         static void Step(Coroutine c)
         {
@@ -283,7 +280,6 @@ namespace UnityEngine
                 if (!c.owner || !c.owner.owner.activeInHierarchy) { coroutines.Remove(c); continue; }
                 // the network answers within the frame: game time does not run ahead of a request
                 if (c.waitingOn is WWW w && !w.WaitDone()) continue;
-                if (c.waitingOn is WaitForSeconds ws && ws.until > Time.time) continue;
                 Step(c);
                 if (c.done) coroutines.Remove(c);
             }
@@ -389,12 +385,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSeconds
-    {
-        internal float until;
-        public WaitForSeconds(float s) { until = Time.time + s; }
-    }
-
     public static class Time
     {
         public static float timeScale = 1;
@@ -404,7 +394,6 @@ namespace UnityEngine
         internal static float unscaled, levelLoadTime;
         public static float realtimeSinceStartup => unscaled;
         public static float timeSinceLevelLoad => time - levelLoadTime;
-        public static float unscaledDeltaTime => Engine.FrameTime;
         internal static void Reset() { timeScale = 1; time = 0; unscaled = 0; levelLoadTime = 0; deltaTime = Engine.FrameTime; fixedDeltaTime = 0.02f; }
     }
 
@@ -412,8 +401,6 @@ namespace UnityEngine
     {
         public static Action<string> output = Console.WriteLine;
         public static void Log(object message) => output(message?.ToString());
-        public static void LogWarning(object message) => output(message?.ToString());
-        public static void LogError(object message) => output(message?.ToString());
         public static void LogException(Exception e) => output("Exception: " + e);
     }
 }

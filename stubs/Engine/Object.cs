@@ -73,7 +73,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool isAsset => isPrefab;
 
         public void SetActive(bool value)
         {
@@ -136,11 +135,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) =>
             Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.objName == name);
-
-        public void SendMessage(string method, object arg = null)
-        {
-            foreach (var c in components.ToArray()) if (c is MonoBehaviour m) Engine.Send(m, method, arg);
-        }
     }
 
     public class Component : Object
@@ -159,7 +153,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
         public bool CompareTag(string t) => owner.tag == t;
-        public void SendMessage(string method, object arg = null) => owner.SendMessage(method, arg);
     }
 
     public class Behaviour : Component
@@ -176,7 +169,6 @@ namespace UnityEngine
                 if (owner != null && owner.activeInHierarchy && !owner.isPrefab) Engine.EnabledChanged(this);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && owner.activeInHierarchy;
     }
 
     public class Coroutine
@@ -190,9 +182,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string method, float delay) => Engine.Invoke(this, method, delay);
-        public void CancelInvoke() => Engine.CancelInvokes(this);
         public static void print(object message) => Debug.Log(message);
     }
 

@@ -34,7 +34,6 @@ namespace UnityEngine
             foreach (var kv in m.offsets) offsets[kv.Key] = kv.Value;
         }
         public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
-        public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
     }
 
     public class Renderer : Component
@@ -42,7 +41,6 @@ namespace UnityEngine
         public bool enabled = true;
         [SerializeField] internal Material mat;
         public Material material { get => mat ??= new Material(); set => mat = value; }
-        public Material sharedMaterial { get => material; set => mat = value; }
     }
     public class MeshRenderer : Renderer { }
 
@@ -54,7 +52,6 @@ namespace UnityEngine
             if (i >= positions.Length) Array.Resize(ref positions, i + 1);
             positions[i] = p;
         }
-        public Vector3 GetPosition(int i) => positions[i];
     }
 
     /// <summary>The glow around an object; the game finds it by the name "Halo".</summary>
@@ -156,7 +153,6 @@ namespace UnityEngine
             if (value && i >= 0) Play(boolTargets[i]);
         }
         public void SetBool(int id, bool value) => SetBool(names.TryGetValue(id, out var n) ? n : id.ToString(), value);
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetTrigger(string name) => triggers.Add(name);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
@@ -172,7 +168,6 @@ namespace UnityEngine
     {
         public float normalizedTime;
         public int shortNameHash;
-        public bool IsName(string n) => shortNameHash == Animator.StringToHash(n);
     }
 }
 

@@ -27,7 +27,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static Touch[] touches => current;
         public static int touchCount => current.Length;
-        public static Touch GetTouch(int i) => current[i];
         public static bool GetKeyDown(KeyCode k) => keys.Contains(k);
         public static bool GetMouseButtonDown(int b) => buttons.Contains(b);
 
@@ -58,7 +57,6 @@ namespace UnityEngine
         public static void Quit() => Engine.quitRequested = true;
         public static void LoadLevel(string name) => Engine.RequestLoad(name);
         public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLoad(name); return new AsyncOperation(); }
-        public static string loadedLevelName => Engine.currentScene;
 
         /// <summary>From LANG, e.g. pl_PL.UTF-8 gives Polish.</summary>
         public static SystemLanguage systemLanguage
@@ -126,8 +124,6 @@ namespace UnityEngine
             Values.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : def;
         public static string GetString(string key, string def = "") =>
             Values.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : def;
-        public static void DeleteAll() { Values.Clear(); File.WriteAllText(FilePath, "{}"); }
-        public static void Save() { }
         /// <summary>Every key with its value as text (for the host's prefs command).</summary>
         public static IEnumerable<KeyValuePair<string, string>> All() => Values.Select(kv => new KeyValuePair<string, string>(kv.Key, kv.Value.ToString()));
         /// <summary>Forgets the loaded values so the file is read again.</summary>
@@ -137,8 +133,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    /// <summary>The game only names this namespace; scenes load through Application.</summary>
     public static class SceneManager
     {
-        public static void LoadScene(string name) => Engine.RequestLoad(name);
     }
 }

@@ -26,7 +26,6 @@ namespace UnityEngine.Events
         public List<object> args = new List<object>();
         [NonSerialized] List<Action> runtime = new List<Action>();
         public void AddListener(Action a) => (runtime ??= new List<Action>()).Add(a);
-        public void RemoveAllListeners() => runtime?.Clear();
         public void AddPersistent(Object target, string method, object arg = null)
         {
             targets.Add(target); methods.Add(method); args.Add(arg);

@@ -14,7 +14,7 @@ namespace UnityEngine
         public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
@@ -24,7 +24,6 @@ namespace UnityEngine
         public bool isDone => task.IsCompleted;
         internal bool WaitDone() => task.Wait(TimeSpan.FromSeconds(15));
         public string text { get { task.Wait(); return bytesData == null ? "" : System.Text.Encoding.UTF8.GetString(bytesData); } }
-        public byte[] bytes { get { task.Wait(); return bytesData; } }
         public Texture2D texture { get { task.Wait(); var t = new Texture2D(1, 1); t.LoadImage(bytesData); return t; } }
 
         public static string Redirect(string url)
@@ -53,7 +52,5 @@ namespace UnityEngine
             }
             catch (Exception e) { error = e.GetBaseException().Message; if (string.IsNullOrEmpty(error)) error = "request failed"; }
         }
-
-        public void Dispose() { }
     }
 }
