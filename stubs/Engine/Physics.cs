@@ -104,13 +104,11 @@ namespace UnityEngine
         {
             var cols = Live(~0).Select(c => (c, b: c.Bounds(), rb: c.attachedRigidbody)).ToArray();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < cols.Length; i++)
-                for (int j = i + 1; j < cols.Length; j++)
+            // only pairs with a body on one side can meet, so each body is tried against all others
+            foreach (var (a, ba, ra) in cols.Where(x => x.rb != null))
+                foreach (var (b, bb, rb) in cols)
                 {
-                    var (a, ba, ra) = cols[i];
-                    var (b, bb, rb) = cols[j];
-                    if (ra == null && rb == null) continue;
-                    if (ra != null && ra == rb) continue;
+                    if (a == b || ra == rb || (rb != null && b.id < a.id)) continue;
                     if (Overlap(ba, bb)) now.Add(a.id < b.id ? (a, b) : (b, a));
                 }
             foreach (var p in now.Where(p => !contacts.Contains(p)).ToArray())
