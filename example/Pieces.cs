@@ -81,16 +81,23 @@ public class Pieces
         return t;
     }
 
+    /// <summary>A unit standing on its tile: a body smaller than a cell, tagged by its kind.</summary>
+    static GameObject Unit(GameObject tile, string kind)
+    {
+        var u = Go(kind, tile.transform, new Vector3(0, 0, -0.5f));
+        u.tag = kind;
+        u.With<Rigidbody>();
+        Box(u, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
+        u.With<MeshRenderer>();
+        u.With<AudioSource>();
+        u.With<Halo>();
+        return u;
+    }
+
     GameObject Program()
     {
         var t = Tile("ProgramFloor");
-        var robot = Go("Program", t.transform, new Vector3(0, 0, -0.5f));
-        robot.tag = "Program";
-        robot.With<Rigidbody>();
-        Box(robot, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
-        robot.With<MeshRenderer>();
-        robot.With<AudioSource>();
-        robot.With<Halo>();
+        var robot = Unit(t, "Program");
         var program = robot.With<ProgramBehaviour>(p =>
         {
             p.explosionPrefab = explosion;
@@ -105,13 +112,7 @@ public class Pieces
     GameObject Sentinel()
     {
         var t = Tile("SentinelFloor");
-        var s = Go("Sentinel", t.transform, new Vector3(0, 0, -0.5f));
-        s.tag = "Sentinel";
-        s.With<Rigidbody>();
-        Box(s, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
-        s.With<MeshRenderer>();
-        s.With<AudioSource>();
-        s.With<Halo>();
+        var s = Unit(t, "Sentinel");
         var sentinel = s.With<SentinelBehaviour>(b => { b.explosionPrefab = explosion; b.auraPrefab = aura; });
         Floor<SentinelFloorBehaviour>(t).With(f =>
         {

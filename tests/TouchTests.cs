@@ -9,11 +9,7 @@ public class TouchTests
     static GUIBehaviour Gui => GUIBehaviour.instance;
     static StateBehaviour[] States() => Gui.programGridObj.GetComponentsInChildren<StateBehaviour>();
     static StateBehaviour Start1 => GameBehaviour.instance.startStates[1];
-    static string At(Component c)
-    {
-        var p = Gui.GetComponent<Camera>().WorldToScreenPoint(c.transform.position);
-        return string.Format(CultureInfo.InvariantCulture, "{0:F0},{1:F0}", p.x, p.y);
-    }
+    static string At(Component c) => At(c.transform.position);
     static string At(Vector3 world)
     {
         var p = Gui.GetComponent<Camera>().WorldToScreenPoint(world);
