@@ -87,7 +87,7 @@ public class Pieces
         var u = Go(kind, tile.transform, new Vector3(0, 0, -0.5f));
         u.tag = kind;
         u.With<Rigidbody>();
-        Box(u, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f));
+        Box(u, Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f));
         u.With<MeshRenderer>();
         u.With<AudioSource>();
         u.With<Halo>();
@@ -146,7 +146,7 @@ public class Pieces
     {
         var t = Tile("SwitchFloor");
         var s = Go("Switch", t.transform);
-        Box(s, new Vector3(0, 0, -0.3f), new Vector3(0.8f, 0.8f, 0.4f), true);
+        Box(s, new Vector3(0, 0, -0.3f), new Vector3(0.6f, 0.6f, 0.4f), true);
         s.With<MeshRenderer>();
         s.With<AudioSource>();
         var sw = s.With<SwitchBehaviour>();

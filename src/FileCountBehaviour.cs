@@ -46,6 +46,12 @@ public class FileCountBehaviour : MonoBehaviour {
                     GUIBehaviour.instance.pnlLevelStats.SetActive(true);
                 }
 
+                // QuickGuide: a page waiting for the level to be solved moves on, as a crash
+                // moves on a page waiting for one (ProgramBehaviour.Die).
+                GUIBehaviour gui = GUIBehaviour.instance;
+                if (gui.currentQuickGuidePage >= 0 && !gui.bQuickGuideConditionMet)
+                    gui.currentQuickGuidePage++;
+
             }
         }
     }

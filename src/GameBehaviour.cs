@@ -111,10 +111,12 @@ public class GameBehaviour : MonoBehaviour {
         }
       }
 
-      // A solution that fails to load resets the grid and snaps the start states itself, so only
-      // the no-solution case calls SnapStatesPositions here.
+      // A solution that fails to load, like no solution, leaves the start states to be snapped
+      // here.
       if (solutionStr != null && solutionStr != string.Empty) {
-        DeserializeSolution(solutionStr);
+        if (!DeserializeSolution(solutionStr)) {
+          SnapStatesPositions();
+        }
       } else {
         SnapStatesPositions();
       }

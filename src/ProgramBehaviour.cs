@@ -118,6 +118,9 @@ public class ProgramBehaviour : AnimatedGameObjectBehaviour {
     /// steps lead to at most one collection.
     /// </summary>
     void OnTriggerEnter(Collider other) {
+        if (!GameBehaviour.instance)
+            return;
+
         if (other.tag == "Document")
 			iconTriggered = other.transform.parent.GetComponent<FileIconBehaviour>();
         else

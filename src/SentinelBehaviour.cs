@@ -50,6 +50,7 @@ public class SentinelBehaviour : AnimatedGameObjectBehaviour {
 	}
 
 	void OnTriggerEnter(Collider collider) {
+		if(!GameBehaviour.instance) return;
 		HandleWallCollision(collider.gameObject);
 	}
 

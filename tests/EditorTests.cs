@@ -101,6 +101,24 @@ public class EditorTests
     }
 
     [Fact]
+    public void RobotAndSentinelPlacedInALasersLineAreLeftAlone()
+    {
+        using var host = Editor();
+        var exceptions = new System.Collections.Generic.List<string>();
+        Debug.output = line => { if (line.StartsWith("Exception")) exceptions.Add(line); };
+        Place("LasersV", (0, 0));
+        Place("Floor", (0, 1), (0, -1));
+        Run("wait 0.2");
+        Place("Program", (0, 1));
+        Place("Sentinel", (0, -1));
+        Run("wait 0.2");
+
+        Assert.Empty(exceptions);
+        Assert.True(At<ProgramBehaviour>(0, 1).gameObject.activeSelf);
+        Assert.True(At<SentinelBehaviour>(0, -1).gameObject.activeSelf);
+    }
+
+    [Fact]
     public void EveryPieceRoundTripsThroughTheLevelText()
     {
         using var host = Editor();

@@ -127,6 +127,26 @@ public class RunTests
         Assert.Equal(switchAfter, At<SwitchBehaviour>(1, 0).state);
     }
 
+    [Theory]
+    [InlineData(Mode.Toggle)]
+    [InlineData(Mode.PressAndHold)]
+    public void RobotSteppingOffASwitchAndBackPressesItAgain(Mode mode)
+    {
+        using var host = new TestHost();
+        host.Start("MainGame");
+        var leftRightLeftRightRight = Solution(new[] { 255, 2, 3, 2, 3, 3 }, new[] { (0, 0, 1, 0), (1, 0, 2, 0), (2, 0, 3, 0), (3, 0, 4, 0), (4, 0, 5, 0) });
+        Open(Level(Switch(0, 0, mode, new[] { (2, 0) }), Robot(1, 0), Laser(2, 0, false), Floor(3, 0)), leftRightLeftRightRight);
+        Click("btnPlay");
+        Wait(3.2f);
+        Assert.Equal(mode == Mode.PressAndHold, At<SecurityWallBehaviour>(2, 0).state);
+        Wait(2);
+        Assert.True(Alive(Robots()[0]));
+        Wait(1.3f);
+
+        Assert.False(Alive(Robots()[0]));
+        Assert.Equal(new Vector2(2, 0), Cell(Robots()[0]));
+    }
+
     [Fact]
     public void PressedSwitchReleasesItsLinkedSwitches()
     {
@@ -163,15 +183,18 @@ public class RunTests
         using var host = new TestHost();
         host.Start("MainGame");
         var program = Solution(new[] { 255, 3, 3 }, new[] { (0, 0, 1, 0), (1, 0, 1, 0), (1, 1, 2, 2), (2, 0, 2, 0) }, (2, 0, 1));
-        Open(Level(Robot(0, 0), Switch(1, 0, Mode.OnOff, new[] { (5, 5) }), Floor(2, 0), Laser(5, 5, true),
-                   Sentinel(0, 3, (2, 3)), Floor(1, 3), Floor(2, 3)), program);
+        Open(Level(Robot(0, 0), Switch(1, 0, Mode.OnOff, new[] { (5, 5) }), File(2, 0), Laser(5, 5, true),
+                   Sentinel(0, 3, (2, 3)), Floor(1, 3), Floor(2, 3), File(4, 4)), program);
         Click("btnPlay");
         Wait(5);
         Assert.False(Alive(Robots()[0]));
         Assert.Equal(2, At<FloorBehaviour>(2, 0).Color);
+        Assert.False(At<FileIconBehaviour>(2, 0).fileIcon.gameObject.activeSelf);
 
         Click("btnRestart");
         Wait(0.1f);
+        Assert.Equal("0/2", TestHost.Text("txtFileCount"));
+        Assert.True(At<FileIconBehaviour>(2, 0).fileIcon.gameObject.activeSelf);
         Assert.Equal(0, GameBehaviour.instance.gameStep);
         Assert.True(Alive(Robots()[0]));
         Assert.Equal(new Vector2(0, 0), Cell(Robots()[0]));

@@ -88,6 +88,20 @@ public class TouchTests
         Assert.Equal(2, States().Length);
     }
 
+    [Fact]
+    public void SolutionOfAnotherVersionLeavesTheStartStatesSnapped()
+    {
+        using var host = new TestHost();
+        host.Start("MainGame");
+        host.Play(0, 6);
+        var snapped = Start1.transform.localPosition;
+        PlayerPrefs.SetString("LevelSolution_0_6", "AgA=\nAAA=");
+        host.Play(0, 6);
+
+        Assert.Equal(snapped, Start1.transform.localPosition);
+        Assert.Equal(1, States().Length);
+    }
+
     [Theory]
     [InlineData(GameBehaviour.GameLevelMode.CommunityLevel, "CommunityLevelSolution_42")]
     [InlineData(GameBehaviour.GameLevelMode.LevelEditorTest, null)]
@@ -141,6 +155,26 @@ public class TouchTests
         Run($"drag btnStateDown {At(Gui.programGridObj.transform.position + (Vector3)page7.v1)}");
         Assert.Equal(8, Gui.currentQuickGuidePage);
         Assert.Equal(new Vector2(0, -1), Gui.namedStates["NODE1"].positionChange);
+    }
+
+    [Fact]
+    public void TutorialPlayPageMovesOnToTheLastPageOnceTheLevelIsSolved()
+    {
+        using var host = new TestHost();
+        host.Start("MainGame");
+        host.Play(0, 0);
+        Run("wait 1");
+        GameBehaviour.instance.DeserializeSolution(Levels.Always(0));
+        int playPage = Gui.QuickGuidePages.Length - 2;
+        Gui.currentQuickGuidePage = playPage;
+        Run("click btnPlay");
+        Run("wait 2");
+        Assert.Equal(playPage, Gui.currentQuickGuidePage);
+        Run("wait 6");
+
+        Assert.Equal(GameBehaviour.GameMode.Success, GameBehaviour.instance.gameMode);
+        Assert.Equal(playPage + 1, Gui.currentQuickGuidePage);
+        Assert.True(Gui.txtQuickGuide.gameObject.activeSelf);
     }
 
     [Fact]

@@ -67,6 +67,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of FrameTime real seconds, scaled by Time.timeScale.</summary>
         public static void Frame()
         {
+            FlushDestroyed();
             if (sceneToLoad != null) LoadScene(sceneToLoad);
             float dt = FrameTime * Time.timeScale;
             Time.unscaled += FrameTime;

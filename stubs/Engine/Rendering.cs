@@ -151,6 +151,7 @@ namespace UnityEngine
             bools[name] = value;
             int i = boolParams.IndexOf(name);
             if (value && i >= 0) Play(boolTargets[i]);
+            else if (i >= 0 && state == boolTargets[i] && stateNames.Count > 0) Play(stateNames[0]);
         }
         public void SetBool(int id, bool value) => SetBool(names.TryGetValue(id, out var n) ? n : id.ToString(), value);
         public void SetTrigger(string name) => triggers.Add(name);

@@ -100,7 +100,7 @@ namespace UnityEngine
                 if (values == null || loadedFrom != FilePath)
                 {
                     loadedFrom = FilePath;
-                    values = File.Exists(loadedFrom)
+                    values = File.Exists(loadedFrom) && File.ReadAllText(loadedFrom).Trim().Length > 0
                         ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(loadedFrom)) ?? new Dictionary<string, JsonElement>()
                         : new Dictionary<string, JsonElement>();
                 }
