@@ -1,4 +1,5 @@
-// The host's `show`: the screen as text (active panels, visible texts, the board, the program grid).
+// The host's `show`: the screen as text (active panels, visible texts and button labels, the mixer,
+// effects and sounds, the board, the program grid).
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -20,13 +21,50 @@ public static class Show
             sb.AppendLine("panels: " + string.Join(", ", panels));
             foreach (var t in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Text" && !InGrid(t.transform) && !InRow(t.transform)))
                 sb.AppendLine($"  {t.name}: {t.text.Replace("\n", "\\n")}");
+            var labels = canvas.GetComponentsInChildren<Button>().Where(b => !InGrid(b.transform) && !InRow(b.transform))
+                .Select(b => (b.name, label: b.GetComponentInChildren<Text>()?.text)).Where(b => !string.IsNullOrEmpty(b.label));
+            if (labels.Any()) sb.AppendLine("buttons: " + string.Join(", ", labels.Select(b => $"{b.name} \"{b.label.Replace("\n", "\\n")}\"")));
             Rows(sb, canvas);
         }
+        Settings(sb);
         if (GameBehaviour.customLevel != null)
             sb.AppendLine($"custom level: {GameBehaviour.customLevel.title}{(GameBehaviour.customLevel.isSolvable ? " (solvable)" : "")}");
         Board(sb);
         Grid(sb);
         return sb.ToString();
+    }
+
+    static readonly Dictionary<AudioSource, int> heard = new Dictionary<AudioSource, int>();
+
+    /// <summary>The mixer's volumes, the effects that are on, and the sounds played since the last show.</summary>
+    static void Settings(StringBuilder sb)
+    {
+        var gui = GUIBaseBehaviour.instance;
+        if (gui && gui.audioMixer != null)
+        {
+            string Db(string name) => gui.audioMixer.GetFloat(name, out var v) ? $"{v + 0f:F1} dB" : "unset";
+            sb.AppendLine($"mixer: master {Db("MasterVolume")}, music {Db("MusicVolume")}, effects {Db("EffectsVolume")}");
+            string On(bool on) => on ? "on" : "off";
+            bool Enabled<T>() where T : Behaviour => gui.mainCamera2 && gui.mainCamera2.GetComponent<T>() is T c && c.enabled;
+            var halos = LevelConstructorBehaviour.instance
+                ? LevelConstructorBehaviour.instance.GetComponentsInChildren<AnimatedGameObjectBehaviour>(true).Select(a => a.GetComponent<Halo>()).Where(h => h).ToArray() : new Halo[0];
+            sb.AppendLine($"effects: TV {On(gui.tvEffect && gui.tvEffect.activeSelf)}, bloom {On(Enabled<UnityStandardAssets.ImageEffects.Bloom>())}, " +
+                          $"motion blur {On(Enabled<UnityStandardAssets.ImageEffects.MotionBlur>())}" + (halos.Length > 0 ? $", robots' halo {On(halos.Any(h => h.enabled))}" : ""));
+        }
+        var names = new Dictionary<AudioSource, string>();
+        var played = new List<string>();
+        var sources = Engine.AllObjects().SelectMany(g => g.GetComponents<AudioSource>()).ToArray();
+        foreach (var b in Engine.AllObjects().SelectMany(g => g.GetComponents<MonoBehaviour>()))
+            foreach (var f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType == typeof(AudioSource)))
+                if (f.GetValue(b) is AudioSource a && a) names.TryAdd(a, f.Name);
+        foreach (var a in sources)
+        {
+            int n = a.playCount - (heard.TryGetValue(a, out var before) ? before : 0);
+            heard[a] = a.playCount;
+            for (int i = 0; i < n; i++) played.Add(names.TryGetValue(a, out var name) ? name : a.name);
+        }
+        var sounds = played.GroupBy(x => x).Select(g => g.Key + (g.Count() > 1 ? " x" + g.Count() : ""));
+        sb.AppendLine("sounds since the last show: " + (played.Count > 0 ? string.Join(", ", sounds) : "none"));
     }
 
     static bool InRow(Transform t)
