@@ -99,7 +99,7 @@ public class TouchTests
         host.Play(0, 6);
 
         Assert.Equal(snapped, Start1.transform.localPosition);
-        Assert.Equal(1, States().Length);
+        Assert.Single(States());
     }
 
     [Theory]
