@@ -51,19 +51,20 @@ public static class Show
             sb.AppendLine($"effects: TV {On(gui.tvEffect && gui.tvEffect.activeSelf)}, bloom {On(Enabled<UnityStandardAssets.ImageEffects.Bloom>())}, " +
                           $"motion blur {On(Enabled<UnityStandardAssets.ImageEffects.MotionBlur>())}" + (halos.Length > 0 ? $", robots' halo {On(halos.Any(h => h.enabled))}" : ""));
         }
+        var objects = Engine.AllObjects();
         var names = new Dictionary<AudioSource, string>();
-        var played = new List<string>();
-        var sources = Engine.AllObjects().SelectMany(g => g.GetComponents<AudioSource>()).ToArray();
-        foreach (var b in Engine.AllObjects().SelectMany(g => g.GetComponents<MonoBehaviour>()))
+        foreach (var b in objects.SelectMany(g => g.GetComponents<MonoBehaviour>()))
             foreach (var f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType == typeof(AudioSource)))
                 if (f.GetValue(b) is AudioSource a && a) names.TryAdd(a, f.Name);
-        foreach (var a in sources)
+        var played = new Dictionary<string, int>();
+        foreach (var a in objects.SelectMany(g => g.GetComponents<AudioSource>()))
         {
-            int n = a.playCount - (heard.TryGetValue(a, out var before) ? before : 0);
+            int n = a.playCount - heard.GetValueOrDefault(a);
             heard[a] = a.playCount;
-            for (int i = 0; i < n; i++) played.Add(names.TryGetValue(a, out var name) ? name : a.name);
+            var name = names.GetValueOrDefault(a, a.name);
+            if (n > 0) played[name] = played.GetValueOrDefault(name) + n;
         }
-        var sounds = played.GroupBy(x => x).Select(g => g.Key + (g.Count() > 1 ? " x" + g.Count() : ""));
+        var sounds = played.Select(p => p.Key + (p.Value > 1 ? " x" + p.Value : ""));
         sb.AppendLine("sounds since the last show: " + (played.Count > 0 ? string.Join(", ", sounds) : "none"));
     }
 

@@ -100,8 +100,9 @@ namespace UnityEngine
                 if (values == null || loadedFrom != FilePath)
                 {
                     loadedFrom = FilePath;
-                    values = File.Exists(loadedFrom) && File.ReadAllText(loadedFrom).Trim().Length > 0
-                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(loadedFrom)) ?? new Dictionary<string, JsonElement>()
+                    string text = File.Exists(loadedFrom) ? File.ReadAllText(loadedFrom) : "";
+                    values = text.Trim().Length > 0
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(text) ?? new Dictionary<string, JsonElement>()
                         : new Dictionary<string, JsonElement>();
                 }
                 return values;
