@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Browsing screen for community levels: fetches one page of the list from the server, builds the
@@ -134,8 +135,13 @@ public class CommunityLevelsBehaviour : MonoBehaviour
         float ypos = -8;
 
 		// The first field is the total across all pages, used only for pagination; a non-number
-		// here throws and the progress panel stays up.
-		count = int.Parse(result[pos++]);
+		// here is a failed request.
+		int total;
+		if (!int.TryParse(result[pos++], out total)) {
+			OnFailQuestion();
+			yield break;
+		}
+		count = total;
         scrollContent.anchoredPosition3D = Vector3.zero;
 		while (pos < result.Length)
 		{
@@ -157,7 +163,7 @@ public class CommunityLevelsBehaviour : MonoBehaviour
 			desc = result[pos++];  
 			if (pos>=result.Length) {break;}
 
-			if (!float.TryParse(result[pos++], out rating) || pos>=result.Length) {break;}
+			if (!float.TryParse(result[pos++], NumberStyles.Float, CultureInfo.InvariantCulture, out rating) || pos>=result.Length) {break;}
 			if (!int.TryParse(result[pos++], out plays) || pos>=result.Length) {break;}
 			if (!int.TryParse(result[pos++], out userId) || pos>=result.Length) {break;}
 			sUserName = result[pos++];
@@ -303,7 +309,7 @@ public class CommunityLevelsBehaviour : MonoBehaviour
 				if (pos < result.Length) {
 					level = result[pos++];
 					float rating;
-					if (pos < result.Length && float.TryParse(result[pos++], out rating) && pos < result.Length) {
+					if (pos < result.Length && float.TryParse(result[pos++], NumberStyles.Float, CultureInfo.InvariantCulture, out rating) && pos < result.Length) {
 						int plays;
 						if (int.TryParse(result[pos++], out plays) && pos < result.Length) {
 							int uId;

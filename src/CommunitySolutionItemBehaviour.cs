@@ -51,6 +51,12 @@ public class CommunitySolutionItemBehaviour : MonoBehaviour
 			print (w.error);
 		}
 	}
+
+	// Each download makes a texture of its own, which goes with the row.
+	void OnDestroy()
+	{
+		Destroy(imgProfilePicture.texture);
+	}
 	
 	public void OnSolutionClick() 
 	{

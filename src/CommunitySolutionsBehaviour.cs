@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Solution list for the level currently open: one page per request, sorted by time, score or
@@ -111,7 +112,12 @@ public class CommunitySolutionsBehaviour : MonoBehaviour
 
         float ypos = -8;
 
-		count = int.Parse(result[pos++]);
+		int total;
+		if (!int.TryParse(result[pos++], out total)) {
+			OnFailQuestion();
+			yield break;
+		}
+		count = total;
         scrollContent.anchoredPosition3D = Vector3.zero;
 		while (pos < result.Length)
 		{
@@ -129,7 +135,7 @@ public class CommunitySolutionsBehaviour : MonoBehaviour
 			title = result[pos++];
 			if (pos>=result.Length) {break;}
 
-			if (!float.TryParse(result[pos++], out rating) || pos>=result.Length) {break;}
+			if (!float.TryParse(result[pos++], NumberStyles.Float, CultureInfo.InvariantCulture, out rating) || pos>=result.Length) {break;}
 			if (!int.TryParse(result[pos++], out plays) || pos>=result.Length) {break;}
 			if (!int.TryParse(result[pos++], out userId) || pos>=result.Length) {break;}
 			sUserName = result[pos++];
@@ -268,7 +274,7 @@ public class CommunitySolutionsBehaviour : MonoBehaviour
 			{
 				solution = result[pos++];
 				float rating;
-				if (pos < result.Length && float.TryParse(result[pos++], out rating) && pos < result.Length) 
+				if (pos < result.Length && float.TryParse(result[pos++], NumberStyles.Float, CultureInfo.InvariantCulture, out rating) && pos < result.Length) 
 				{
 					int plays;
 					if (int.TryParse(result[pos++], out plays) && pos < result.Length) 

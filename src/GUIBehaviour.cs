@@ -12,7 +12,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
 	public static Color[] colors = {
 		new Color(0.5f, 0.5f, 0.5f, 1),
 		new Color(1, 0, 0, 1),
-		new Color(0, 5, 0, 1),
+		new Color(0, 1, 0, 1),
 		new Color(0, 0, 1, 1)
 	};
 	
@@ -114,7 +114,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
     public bool programKitEnabled {
         set {
             foreach (var btn in stateButtons) {
-                btn.enabled = false;
+                btn.enabled = value;
             }
         }
     }
@@ -666,7 +666,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
                                         ++currentQuickGuidePage;
                                     }
                                 }
-                                if (isOnProgramGUI) {
+                                if (isOnProgramGUI && state) {
                                     state.t.localPosition = new Vector3(
                                         Mathf.Round(state.t.localPosition.x / GRID_SNAP_SIZE) * GRID_SNAP_SIZE,
                                         Mathf.Round(state.t.localPosition.y / GRID_SNAP_SIZE) * GRID_SNAP_SIZE,

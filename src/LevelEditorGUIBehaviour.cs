@@ -334,7 +334,8 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
                     }
                 }
                 
-                if(activePiece >= 0)
+                // A miss (-9999, -9999) places no piece.
+                if(activePiece >= 0 && wpos.x != -9999)
                 {
                     if (!bSteamFirstElementSet)
                     {

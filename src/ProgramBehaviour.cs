@@ -183,6 +183,7 @@ public class ProgramBehaviour : AnimatedGameObjectBehaviour {
     /// </summary>
     override public void nextStep() {
         frameStartPosition = frameEndPosition;
+        frameStartRotation = frameEndRotation;
 
         // Get items state's color
         RaycastHit hit;

@@ -88,6 +88,7 @@ public class SentinelBehaviour : AnimatedGameObjectBehaviour {
 
 	public override void nextStep() {
 		frameStartPosition = frameEndPosition;
+		frameStartRotation = frameEndRotation;
 
 		//next waypoint calculations
 		Vector2 v = Vector2.zero;

@@ -31,7 +31,7 @@ public class SplashBehaviour : MonoBehaviour {
 	}
 
 	public void OnStartGameClicked() {
-		animatedObject.Play("mhlogo2");
+		if(animatedObject) animatedObject.Play("mhlogo2");
 		animState = 2;
 	}
 
@@ -67,8 +67,8 @@ public class SplashBehaviour : MonoBehaviour {
 			if(!btnStartGame && (Time.timeSinceLevelLoad > timeOut || Input.GetMouseButtonDown(0))) OnStartGameClicked();
 			break;
 		case 2:
-			// Loads the next scene once the outro has passed its end.
-			if(animatedObject.GetCurrentAnimatorStateInfo(0).normalizedTime > 1f) Application.LoadLevel(nextScene);
+			// Loads the next scene once the outro has passed its end, or at once with no animator.
+			if(!animatedObject || animatedObject.GetCurrentAnimatorStateInfo(0).normalizedTime > 1f) Application.LoadLevel(nextScene);
 			break;
 		}
 	}

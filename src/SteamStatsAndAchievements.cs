@@ -170,9 +170,8 @@ class SteamStatsAndAchievements : MonoBehaviour
                     if (achis != null)
                         foreach (IAchievement achi in achis)
                         {
-                            // Add throws on a duplicate id, so this callback must not run twice
-                            // into the same dictionary.
-                            achievements.Add(achi.id, achi.percentCompleted);
+                            // An id already reported in this session is set, not added again.
+                            achievements[achi.id] = achi.percentCompleted;
                         }
                 });
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -114,11 +115,14 @@ public class SwitchBehaviour : MonoBehaviour
 
         //handle depending switches
         bool handled = false;
+        List<bool> statesBefore;
         // Repeats because pressing a switch flips walls, which may free a unit on another switch
-        // that could not press it before.
+        // that could not press it before. A pass that leaves every switch as it found it ends the
+        // loop, as switches that reset each other would only press each other off again.
         do
         {
             handled = false;
+            statesBefore = switches.ConvertAll(s => s.state);
 
             foreach (SwitchBehaviour sw in switches)
             {
@@ -156,7 +160,7 @@ public class SwitchBehaviour : MonoBehaviour
                 }
             }
         }
-        while (handled);
+        while (handled && !statesBefore.SequenceEqual(switches.ConvertAll(s => s.state)));
 
         //propagate OnOff switches with zero state (which were not triggered again due to hold and not being pressed)
         foreach (SwitchBehaviour sw in switches)

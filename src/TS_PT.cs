@@ -78,7 +78,7 @@ public class TS_PT : TS
         s.Add(ID.QUICKGUIDE1_14,		" Pressionar o seu programa ");
         // Rich-text colour tags are parsed by UnityEngine.UI Text; the tag names must stay in
         // English and balanced or the raw markup appears on screen.
-        s.Add(ID.QUICKGUIDE1_15,		" Arrastar e largar <color=gray>CINZENTO</color> para manejar um novo estado...");
+        s.Add(ID.QUICKGUIDE1_15,		" Arrastar e largar <color=grey>CINZENTO</color> para manejar um novo estado...");
         s.Add(ID.QUICKGUIDE1_16,		" Ok! Você criou a condição para que o seu programa possa mudar de estado e fazer algo realmente útil. "	);
         s.Add(ID.QUICKGUIDE1_17,		" Fechar programa");
         s.Add(ID.QUICKGUIDE1_18,		" Pressionar PLAY para começar e observar");

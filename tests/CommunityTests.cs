@@ -185,11 +185,33 @@ public class CommunityTests : IDisposable
     }
 
     [Fact]
-    public void TruncatedRecordEndsTheList()
+    public void NonNumericReplyIsAFailedRequestAndGivesTheGuiBack()
     {
-        StartFake("3\0" + "1\0One\0Desc\04\010\02\0Ada\0pic\0" + "2\0Two\0Desc\0bad\0" + "3\0Three\0Desc\04\010\02\0Ada\0pic\0");
+        StartFake("busy");
         OpenCommunityLevels();
+        Assert.True(GameObject.Find("pnlYesNoDialog"));
+        Assert.True(GUIBaseBehaviour.instance.enabled);
+        Assert.False(GameObject.Find("pnlProgress"));
+
+        host.Start("MainGame");
+        host.Play(0, 6);
+        Run("click btnCommunitySolutions");
+        Assert.True(GameObject.Find("pnlYesNoDialog"));
+        Assert.True(GUIBaseBehaviour.instance.enabled);
+        Assert.False(GameObject.Find("pnlProgress"));
+    }
+
+    [Fact]
+    public void TruncatedRecordEndsTheListAndRatingsReadAPointInAnyLocale()
+    {
+        StartFake("3\0" + "1\0One\0Desc\02.6\010\02\0Ada\0pic\0" + "2\0Two\0Desc\0bad\0" + "3\0Three\0Desc\04\010\02\0Ada\0pic\0");
+        host.Start("Title");
+        Run("wait 0.1");
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        Run("click btnCommunityLevels");
+        Run("wait 0.1");
         Assert.Equal(new[] { "One" }, LevelRows().Select(r => r.txtTitle.text));
+        Assert.Equal(3, LevelRows()[0].imgRating.Count(i => i.sprite == LevelRows()[0].ratingSprite1));
     }
 
     [Fact]

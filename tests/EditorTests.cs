@@ -43,6 +43,11 @@ public class EditorTests
         Assert.Equal(2, Level.plansza.Count);
         walls = Level.decorationContainer.GetComponentsInChildren<Transform>().Skip(1).Select(t => Cell(t)).ToList();
         Assert.Contains(new Vector2(1, 0), walls);
+
+        Run("click btnPieceFloor");
+        for (int i = 0; i < 12; i++) Run("drag 990,300 10,300");
+        Run("tap 500,300");
+        Assert.Equal(2, Level.plansza.Count);
     }
 
     [Fact]

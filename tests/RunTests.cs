@@ -148,6 +148,19 @@ public class RunTests
     }
 
     [Fact]
+    public void SwitchesThatResetEachOtherSettleWithOneOn()
+    {
+        using var host = new TestHost();
+        host.Start("MainGame");
+        Open(Level(Robot(0, 0), Switch(1, 0, Mode.Toggle, new (int, int)[0], new[] { (1, 2) }), Floor(2, 0),
+                   Robot(0, 2), Switch(1, 2, Mode.Toggle, new (int, int)[0], new[] { (1, 0) }), Floor(2, 2)), Always(3));
+        Click("btnPlay");
+        Assert.True(System.Threading.Tasks.Task.Run(() => Wait(2.2f)).Wait(20000));
+
+        Assert.Single(new[] { At<SwitchBehaviour>(1, 0), At<SwitchBehaviour>(1, 2) }, s => s.state);
+    }
+
+    [Fact]
     public void PressedSwitchReleasesItsLinkedSwitches()
     {
         using var host = new TestHost();
@@ -161,6 +174,23 @@ public class RunTests
 
         Assert.False(At<SwitchBehaviour>(1, 0).state);
         Assert.True(At<SecurityWallBehaviour>(5, 5).state);
+    }
+
+    [Fact]
+    public void EachStepTurnsUnitsOnFromWhereTheLastOneLeftThem()
+    {
+        using var host = new TestHost();
+        host.Start("MainGame");
+        Open(Level(Robot(0, 0), Floor(0, 1), Floor(0, 2), Sentinel(2, 0, (2, 2)), Floor(2, 1), Floor(2, 2)), Always(0));
+        var units = new AnimatedGameObjectBehaviour[] { Robots()[0], At<SentinelBehaviour>(2, 0) };
+        var start = units.Select(u => u.transform.rotation).ToArray();
+        for (int moves = 0; moves < 3; moves++)
+        {
+            Click("btnStep");
+            Wait(1.5f);
+            for (int i = 0; i < units.Length; i++)
+                Assert.Equal(start[i] * Quaternion.Euler(180f * moves, 0, 0), units[i].transform.rotation);
+        }
     }
 
     [Fact]

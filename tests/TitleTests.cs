@@ -24,6 +24,19 @@ public class TitleTests
         Run("tap 500,300");
         Run("wait 1.2");
         Assert.Equal("Title", Engine.currentScene);
+
+        Engine.RegisterScene("SplashWithoutLogo", () =>
+        {
+            var cam = Kit.Go("MainCamera");
+            cam.tag = "MainCamera";
+            cam.With<Camera>();
+            cam.With<UnityStandardAssets.ImageEffects.MotionBlur>();
+            Kit.Go("Splash").With<SplashBehaviour>(b => { b.finalObject = Kit.Go("Final"); b.btnStartGame = Kit.Go("btnStartGame"); b.nextScene = "Title"; });
+        });
+        Engine.LoadScene("SplashWithoutLogo");
+        Run("tap 500,300");
+        Run("wait 0.1");
+        Assert.Equal("Title", Engine.currentScene);
     }
 
     [Theory]

@@ -152,6 +152,12 @@ public class TouchTests
         var page7 = Gui.QuickGuidePages[7];
         Run($"drag btnStateUp {At(Gui.programGridObj.transform.position + (Vector3)page7.v1)}");
         Assert.Equal(7, Gui.currentQuickGuidePage);
+        var exceptions = new System.Collections.Generic.List<string>();
+        Debug.output = line => { if (line.StartsWith("Exception")) exceptions.Add(line); };
+        Run("drag btnStateDown 100,100");
+        Assert.Equal(7, Gui.currentQuickGuidePage);
+        Assert.Empty(exceptions);
+        Assert.Single(States());
         Run($"drag btnStateDown {At(Gui.programGridObj.transform.position + (Vector3)page7.v1)}");
         Assert.Equal(8, Gui.currentQuickGuidePage);
         Assert.Equal(new Vector2(0, -1), Gui.namedStates["NODE1"].positionChange);
