@@ -72,8 +72,8 @@ public class GUIBehaviour : GUIBaseBehaviour {
     public int[] tileColorsBackup;
 	public Canvas canvas;
 	private float currentCanvasPixelWidth, currentCanvasPixelHeight;
-	private float cameraAngleZ = 15;
-	private float cameraDistance = 7;
+	private float cameraAngleZ = CAMERA_START_ANGLE;
+	private float cameraDistance = CAMERA_START_DISTANCE;
 	public Transform cameraCenter;
 	public Camera mainCamera;
 	public Button btnPlayButton, btnPauseButton;

@@ -227,14 +227,14 @@ public class GameBehaviour : MonoBehaviour {
 		RectTransform rt = gui.programGridObj.transform.parent.GetComponent<RectTransform>();
 
 		Vector3 startPos = new Vector3(-rt.rect.width / 2 + 50f, startStates.Count * 64f - 50f);
-		startPos = new Vector3(Mathf.Round(startPos.x / 16f) * 16f, Mathf.Round(startPos.y / 16f) * 16f, 0f);
+		startPos = new Vector3(Mathf.Round(startPos.x / GUIBehaviour.GRID_SNAP_SIZE) * GUIBehaviour.GRID_SNAP_SIZE, Mathf.Round(startPos.y / GUIBehaviour.GRID_SNAP_SIZE) * GUIBehaviour.GRID_SNAP_SIZE, 0f);
 
 		foreach (KeyValuePair<int, StartStateBehaviour> kvp in startStates) {
 			RectTransform rtt = kvp.Value.GetComponent<RectTransform>();
 			rtt.SetParent(programGrid, false);
 			rtt.localPosition = startPos;
 			rtt.localScale = Vector3.one;
-			startPos += Vector3.down * 16f * 6f;
+			startPos += Vector3.down * GUIBehaviour.GRID_SNAP_SIZE * 6f;
 		}
 
   }

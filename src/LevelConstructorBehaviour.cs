@@ -163,7 +163,7 @@ public class LevelConstructorBehaviour : MonoBehaviour
         }
 
         if(GUIBaseBehaviour.instance)
-            GUIBaseBehaviour.instance.SetBloomEffect(PlayerPrefs.GetInt("BloomEffect", 0) == 1);
+            GUIBaseBehaviour.instance.SetBloomEffect(PlayerPrefs.GetInt("BloomEffect", GUIBaseBehaviour.DEFAULT_BLOOM) == 1);
     }
 
 

@@ -13,8 +13,8 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
     private Vector3 originalPosition;
     public Camera mainCamera;
     public Transform cameraCenter;
-    private float cameraAngleZ = 15.0f;
-    private float cameraDistance = 7.0f;
+    private float cameraAngleZ = GUIBehaviour.CAMERA_START_ANGLE;
+    private float cameraDistance = GUIBehaviour.CAMERA_START_DISTANCE;
     public LayerMask layerMask;
     public TooltipTextBehaviour txtTooltip;
 
@@ -267,8 +267,8 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
 
                 // DeltaAngle handles the wrap at ±180 degrees, so twisting the fingers across that
                 // boundary does not jump the camera.
-                cameraAngleZ = Mathf.Clamp(cameraAngleZ - Mathf.DeltaAngle(angle_deg1, angle_deg2), -45, 45);
-                cameraDistance = Mathf.Clamp(cameraDistance - delta, 2.5f, 15);
+                cameraAngleZ = Mathf.Clamp(cameraAngleZ - Mathf.DeltaAngle(angle_deg1, angle_deg2), -GUIBehaviour.CAMERA_MAX_ANGLE, GUIBehaviour.CAMERA_MAX_ANGLE);
+                cameraDistance = Mathf.Clamp(cameraDistance - delta, GUIBehaviour.CAMERA_MIN_DISTANCE, GUIBehaviour.CAMERA_MAX_DISTANCE);
                 setupCameras();
             }
             else

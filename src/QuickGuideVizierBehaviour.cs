@@ -22,7 +22,7 @@ public class QuickGuideVizierBehaviour : MonoBehaviour {
 			_alpha = value;
 			if(r) r.material.color = new Color(1f, 1f, 1f, _alpha * 0.8f);
 			// Alpha 0 gives MAX_SCALE, 300; alpha 1 gives MIN_SCALE, 50.
-			if(t) t.localScale = Vector3.one * (MIN_SCALE + (1f - _alpha) * 250f);
+			if(t) t.localScale = Vector3.one * (MIN_SCALE + (1f - _alpha) * (MAX_SCALE - MIN_SCALE));
 		}
 	}
 

@@ -15,13 +15,12 @@ public class SwitchFloorBehaviour : FloorBehaviour
         }
         set
         {
-            // The first branch tests the number 0, which is Toggle.
             switchObj.switchMode = value;
 
             LevelEditorGUIBehaviour lgui = LevelEditorGUIBehaviour.instance;
             // Buttons 0, 1 and 2 show Toggle, OnOff and PressAndHold, so btnSwitchModes needs at
             // least three entries.
-            lgui.btnSwitchModes[0].image.color = ((int)value == 0) ? LevelEditorGUIBehaviour.COLOR_BTN_SELECTED : LevelEditorGUIBehaviour.COLOR_BTN_UNSELECTED;
+            lgui.btnSwitchModes[0].image.color = (value == SwitchBehaviour.SwitchMode.Toggle) ? LevelEditorGUIBehaviour.COLOR_BTN_SELECTED : LevelEditorGUIBehaviour.COLOR_BTN_UNSELECTED;
             lgui.btnSwitchModes[1].image.color = (value == SwitchBehaviour.SwitchMode.OnOff) ? LevelEditorGUIBehaviour.COLOR_BTN_SELECTED : LevelEditorGUIBehaviour.COLOR_BTN_UNSELECTED;
             lgui.btnSwitchModes[2].image.color = (value == SwitchBehaviour.SwitchMode.PressAndHold) ? LevelEditorGUIBehaviour.COLOR_BTN_SELECTED : LevelEditorGUIBehaviour.COLOR_BTN_UNSELECTED;
         }
