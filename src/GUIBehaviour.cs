@@ -232,7 +232,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
         base.Start();
         if (Translator.currentLangID < tutorialGraphicsReplacement.Length &&
             tutorialGraphicsReplacement[Translator.currentLangID] != null) {
-            GameObject newpnlTutorialGraphics = Instantiate(tutorialGraphicsReplacement[Translator.currentLangID]) as GameObject;
+            GameObject newpnlTutorialGraphics = Instantiate(tutorialGraphicsReplacement[Translator.currentLangID]);
             RectTransform g1t = newpnlTutorialGraphics.GetComponent<RectTransform>();
             RectTransform g0t = pnlTutorialGraphics.GetComponent<RectTransform>();
             g1t.SetParent(g0t.parent, false);
@@ -1032,7 +1032,7 @@ public class GUIBehaviour : GUIBaseBehaviour {
 
     public StateBehaviour InstantiateState(GameObject prefab, Vector3 position) {
 		GUIBaseBehaviour.instance.sndClick.Play();
-		GameObject go = Instantiate(prefab) as GameObject;
+		GameObject go = Instantiate(prefab);
         go.transform.position = position;
         go.transform.SetParent(programGridObj.transform);
         realStatePosition = go.transform.localPosition;

@@ -54,7 +54,7 @@ public class LevelConstructorBehaviour : MonoBehaviour
 
 	void InstantiateDeco(GameObject what, Vector3 pos, Quaternion rot)
 	{
-		GameObject tmp = (GameObject)Instantiate(what);
+		GameObject tmp = Instantiate(what);
 		tmp.transform.parent = decorationContainer;
 		tmp.transform.localPosition = pos;
 		tmp.transform.rotation = rot;
@@ -254,7 +254,7 @@ public class LevelConstructorBehaviour : MonoBehaviour
                 return false;
             }
 
-            GameObject po = (GameObject)Instantiate(levelPieces[type]);
+            GameObject po = Instantiate(levelPieces[type]);
             po.transform.parent = transform;
             po.transform.localPosition = new Vector3(x, y, 0);
             plansza[new IntPair(x, y)] = po;

@@ -342,7 +342,7 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
                         SteamStatsAndAchievements.instance.UnlockAchievement(SteamStatsAndAchievements.Achievement.FIRST_ELEMENT, 100);
                         bSteamFirstElementSet = true;
                     }
-                    GameObject po = (GameObject)Instantiate(LevelConstructorBehaviour.instance.levelPieces[activePiece]);
+                    GameObject po = Instantiate(LevelConstructorBehaviour.instance.levelPieces[activePiece]);
                     po.transform.parent = LevelConstructorBehaviour.instance.transform;
                     po.transform.localPosition = new Vector3(wpos.x, wpos.y, 0);
                     LevelConstructorBehaviour.instance.plansza[wpos] = po;

@@ -54,8 +54,8 @@ public class SecurityWallBehaviour : FloorBehaviour {
 
 		// Without walls on both sides within 100 units, the lasers keep their old layout and only
 		// the state is applied.
-		if(Physics.Raycast(new Ray(rayPosition, shootDir), out hit1, 100f, (int)wallLayerMask)) {
-			if(Physics.Raycast(new Ray(rayPosition, -shootDir), out hit2, 100f, (int)wallLayerMask)) {
+		if(Physics.Raycast(new Ray(rayPosition, shootDir), out hit1, 100f, wallLayerMask)) {
+			if(Physics.Raycast(new Ray(rayPosition, -shootDir), out hit2, 100f, wallLayerMask)) {
 
 				laserBeginObj.transform.position = vertical ? hit2.transform.position + shootDir : hit1.transform.position - shootDir;
 				laserEndObj.transform.position = vertical ? hit1.transform.position - shootDir : hit2.transform.position + shootDir;

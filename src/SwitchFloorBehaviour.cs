@@ -65,7 +65,7 @@ public class SwitchFloorBehaviour : FloorBehaviour
 
         bw.Write((byte)(switchObj.initState ? 1 : 0));
 
-        bw.Write((byte)(int)switchObj.switchMode);
+        bw.Write((byte)switchObj.switchMode);
 
         bw.Write((ushort)switchObj.securityWalls.Count);
         foreach (SecurityWallBehaviour swb in switchObj.securityWalls)
@@ -102,7 +102,7 @@ public class SwitchFloorBehaviour : FloorBehaviour
         switchObj.securityWalls.Clear();
         for (int i = 0; i < count; i++)
         {
-            IntPair pos = new IntPair((int)br.ReadInt16(), (int)br.ReadInt16());
+            IntPair pos = new IntPair(br.ReadInt16(), br.ReadInt16());
             // Links to positions with no tile, or with a tile of another kind, are dropped without
             // error.
             if (LevelConstructorBehaviour.instance.plansza.ContainsKey(pos))
@@ -117,7 +117,7 @@ public class SwitchFloorBehaviour : FloorBehaviour
         switchObj.otherSwitches.Clear();
         for (int i = 0; i < count; i++)
         {
-            IntPair pos = new IntPair((int)br.ReadInt16(), (int)br.ReadInt16());
+            IntPair pos = new IntPair(br.ReadInt16(), br.ReadInt16());
             if (LevelConstructorBehaviour.instance.plansza.ContainsKey(pos))
             {
                 SwitchFloorBehaviour sfb = LevelConstructorBehaviour.instance.plansza[pos].GetComponent<SwitchFloorBehaviour>();
