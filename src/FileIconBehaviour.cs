@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FileIconBehaviour : FloorBehaviour {
     static int collectAnimId = Animator.StringToHash("collect");
-    static int collectAnimdId2 = Animator.StringToHash("FileCollect");
+    static int fileCollectAnimId = Animator.StringToHash("FileCollect");
 
     public Transform fileIcon;
     public Animator fileIconAnim;
@@ -33,7 +33,7 @@ public class FileIconBehaviour : FloorBehaviour {
         if(fileIconAnim.enabled) {
             // Hides the icon only after the "FileCollect" state has played past its end, where
             // normalizedTime is above 1.
-            if(fileIconAnim.GetCurrentAnimatorStateInfo(0).shortNameHash == collectAnimdId2) {
+            if(fileIconAnim.GetCurrentAnimatorStateInfo(0).shortNameHash == fileCollectAnimId) {
                 if(fileIconAnim.GetCurrentAnimatorStateInfo(0).normalizedTime > 1) {
                     fileIcon.gameObject.SetActive(false);
                 }

@@ -233,10 +233,10 @@ public class GUIBehaviour : GUIBaseBehaviour {
         if (Translator.currentLangID < tutorialGraphicsReplacement.Length &&
             tutorialGraphicsReplacement[Translator.currentLangID] != null) {
             GameObject newpnlTutorialGraphics = Instantiate(tutorialGraphicsReplacement[Translator.currentLangID]);
-            RectTransform g1t = newpnlTutorialGraphics.GetComponent<RectTransform>();
-            RectTransform g0t = pnlTutorialGraphics.GetComponent<RectTransform>();
-            g1t.SetParent(g0t.parent, false);
-            g1t.anchoredPosition = g0t.anchoredPosition;
+            RectTransform newGraphicsRect = newpnlTutorialGraphics.GetComponent<RectTransform>();
+            RectTransform oldGraphicsRect = pnlTutorialGraphics.GetComponent<RectTransform>();
+            newGraphicsRect.SetParent(oldGraphicsRect.parent, false);
+            newGraphicsRect.anchoredPosition = oldGraphicsRect.anchoredPosition;
             DestroyObject(pnlTutorialGraphics);
         }
 		instance = this;

@@ -103,9 +103,9 @@ public class LevelConstructorBehaviour : MonoBehaviour
 		if(decorationContainer == null)
 			return;
 
-		for(int try_i=0; try_i<decorationContainer.childCount; try_i++)
+		for(int i=0; i<decorationContainer.childCount; i++)
 		{
-			DestroyObject(decorationContainer.GetChild(try_i).gameObject);
+			DestroyObject(decorationContainer.GetChild(i).gameObject);
 		}
 
 		foreach (KeyValuePair<IntPair, GameObject> o in plansza)

@@ -279,10 +279,10 @@ public class LevelEditorGUIBehaviour : GUIBaseBehaviour
                 if (Physics.Raycast(mainCamera.ScreenPointToRay(p1), out currentP, 1000, LevelConstructorBehaviour.instance.layerMask))
                     if (Physics.Raycast(mainCamera.ScreenPointToRay(prevPosition1), out prevP, 1000, LevelConstructorBehaviour.instance.layerMask))
                     {
-                        var p00 = (Vector2)currentP.point;
-                        var p01 = (Vector2)prevP.point;
+                        var currentPoint = (Vector2)currentP.point;
+                        var prevPoint = (Vector2)prevP.point;
 
-                        var delta = p00 - p01;
+                        var delta = currentPoint - prevPoint;
 
                         cameraCenter.localPosition -= (Vector3)delta;
                     }

@@ -33,13 +33,12 @@ public class ProgramBehaviour : AnimatedGameObjectBehaviour {
         set {
             _programNumber = value;
             Material mat = GetComponent<Renderer>().material;
-            string property = "_BumpMap";
             // The texture holds four program variants side by side at a quarter of its width each,
             // so number 1 gives offset 0 and number 3 gives 0.5. The normal map is shifted by the
             // same amount to stay aligned.
             Vector2 offset = new Vector2(0.25f * (_programNumber - 1), 0);
             GetComponent<Renderer>().material.mainTextureOffset = offset;
-            mat.SetTextureOffset(property, offset);
+            mat.SetTextureOffset("_BumpMap", offset);
         }
     }
 

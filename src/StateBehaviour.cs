@@ -25,10 +25,10 @@ public class StateBehaviour : MonoBehaviour {
 
 		public StateChangeCondition() {}
 
-		public StateChangeCondition(int c2, StateBehaviour d, BezierCurveBehaviour bez) {
-			colorTo = c2;
-			destination = d;
-			bezier = bez;
+		public StateChangeCondition(int colorTo, StateBehaviour destination, BezierCurveBehaviour bezier) {
+			this.colorTo = colorTo;
+			this.destination = destination;
+			this.bezier = bezier;
 		}
 	}
 }

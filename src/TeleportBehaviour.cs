@@ -47,9 +47,7 @@ public class TeleportBehaviour:FloorBehaviour
 		// Reads the fields in the same order serialize wrote them. The target tile must already be
 		// present in plansza, otherwise the destination becomes null.
 		base.deserialize( br );
-		int d1 = br.ReadInt16();
-		int d2 = br.ReadInt16();
-		IntPair p = new IntPair( d1, d2 );
+		IntPair p = new IntPair( br.ReadInt16(), br.ReadInt16() );
 		if( LevelConstructorBehaviour.instance.plansza.ContainsKey( p ) )
 		{
 			destination = LevelConstructorBehaviour.instance.plansza[p].transform;
